@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class HerramientasSistema : MonoBehaviour {
+
+	public HerramientasSistema(){
+		
+	}
+
+	
+	void Start(){
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+	}
+
+
+
+	// Funcion para reemplazar comillas simple por comillas doble
+
+	// Reemplazar Comillas para que no se coportan mal en la insercion de textos en la base de datos mysql
+	public static string ReemplazarCaracteres(string cadena){
+		string cad_res;
+
+		cad_res = cadena.Replace('\'','"'); // De simple a doble
+		return cad_res;
+	}
+
+
+
+}
