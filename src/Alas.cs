@@ -60,11 +60,11 @@ public class Alas : MonoBehaviour {
 		if (estadoActual!=((int)(estado.muerto))) { //si el estadoactual es diferente del estado muerto, pasa lo que sigue
 			// Sleeping unfolds the wings, unless they are already unfolding, unfolded or flying,
 			// so the clip is not restarted every frame.
-			if (dragon.estadoActual==((int)(Dragon.estados.durmiendo)) && estadoActual!=((int)(estado.desplegandose)) && estadoActual!=((int)(estado.iddleDesplegadas)) && estadoActual!=((int)(estado.volando))) {
+			if (dragon.estadoActual==((int)(Dragon.estado.dormir)) && estadoActual!=((int)(estado.desplegandose)) && estadoActual!=((int)(estado.iddleDesplegadas)) && estadoActual!=((int)(estado.volando))) {
 				estadoActual=((int)(estado.desplegandose)); //estado actual se convierte en desplegandose
 			}
 			// Awake folds them, with the same guard against restarting.
-			if (dragon.estadoActual==((int)(Dragon.estados.despierto)) && estadoActual!=((int)(estado.plegandose)) && estadoActual!=((int)(estado.iddlePlegadas)) && estadoActual!=((int)(estado.volando))) {
+			if (dragon.estadoActual==((int)(Dragon.estado.despertar)) && estadoActual!=((int)(estado.plegandose)) && estadoActual!=((int)(estado.iddlePlegadas)) && estadoActual!=((int)(estado.volando))) {
 				estadoActual=((int)(estado.plegandose)); //estado actual se convierte en plegando
 			}
 			ActualizarAnimaciones(); //se runnea el void de actualizar animaciones

@@ -50,10 +50,10 @@ public class AlasBebe : MonoBehaviour
 		// muerto is terminal; no code here leaves it.
 		if (estadoActual != (int)estado.muerto) {
 			// Guards keep an unfold already in progress from restarting each frame.
-			if (dragon.estadoActual==(int)(Dragon.estados.durmiendo) && estadoActual != (int)(estado.desplegandose) && estadoActual != (int)(estado.iddleDesplegadas) && estadoActual != (int)(estado.volando)) {
+			if (dragon.estadoActual==(int)(Dragon.estado.dormir) && estadoActual != (int)(estado.desplegandose) && estadoActual != (int)(estado.iddleDesplegadas) && estadoActual != (int)(estado.volando)) {
 				estadoActual=(int)(estado.desplegandose);
 			}
-			if (dragon.estadoActual==(int)(Dragon.estados.despierto) && estadoActual != (int)(estado.plegandose) && estadoActual != (int)(estado.iddlePlegadas) && estadoActual != (int)(estado.volando)) {
+			if (dragon.estadoActual==(int)(Dragon.estado.despertar) && estadoActual != (int)(estado.plegandose) && estadoActual != (int)(estado.iddlePlegadas) && estadoActual != (int)(estado.volando)) {
 				estadoActual=(int)(estado.plegandose);
 			}
 			ActualizarAnimaciones();

@@ -22,7 +22,7 @@ public class Comentar : MonoBehaviour {
 		}
 
 		if(tiempoActualInt >= (tiempMiliInt + 1000)){
-			GameObject.Find("VentanasInterfaz").GetComponent<VentanasInterfaz>().ventanaActual = 14;
+			GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual = 14;
 
 			PlayerPrefs.SetString("FechaIntentoComentar", string.Empty + tiempoActualInt);
 		}

@@ -61,7 +61,7 @@ public class DragonBebe : MonoBehaviour
 	
 	public bool dragonMuerto;
 	
-	private VentanasInterfaz ventanasInterfaz;
+	private VoxelBusters.NativePlugins.VentanasInterfaz ventanasInterfaz;
 	private InterfazPrincipal interfazPrinc;
 	private Dragon dragonGrande;
 	
@@ -97,7 +97,7 @@ public class DragonBebe : MonoBehaviour
 		
 		dragonNacido = PlayerPrefs.GetInt("DragonNacido");
 		
-		ventanasInterfaz = GameObject.Find("VentanasInterfaz").GetComponent<VentanasInterfaz>();
+		ventanasInterfaz = GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>();
 		interfazPrinc = GameObject.Find("InterfazPrincipal").GetComponent<InterfazPrincipal>();
 		dragonGrande = GameObject.Find("Dragon").GetComponent<Dragon>();
 		
@@ -325,7 +325,7 @@ public class DragonBebe : MonoBehaviour
 			// makes sure it is spawned only once per fire.
 			if(fuegoDragon >= 3.5f && !fuegoInvocado)
 			{
-				AlasBebe.estadoActual = (int)AlasBebe.estado.estatico;
+				AlasBebe.estadoActual = (int)AlasBebe.estado.iddleDesplegadas;
 				GameObject objeto;
 				objeto = (GameObject)Instantiate(objetoFuego);
 				objeto.name = "FuegoDragon";
@@ -340,7 +340,7 @@ public class DragonBebe : MonoBehaviour
 			}
 			else if(fuegoDragon >= 5.5f && fuegoInvocado)
 			{
-				AlasBebe.estadoActual = (int)AlasBebe.estado.moverse;
+				AlasBebe.estadoActual = (int)AlasBebe.estado.volando;
 				// Removes by name, which is why the instance is named "FuegoDragon". Any other
 				// object with the same name could be destroyed in its place.
 				Destroy(GameObject.Find("FuegoDragon"));
@@ -394,7 +394,7 @@ public class DragonBebe : MonoBehaviour
 			// comprobamos despues de una pirueta y vuelo que vuelve a quieto el fuego, alas e iconos.
 			if(estadoActual == (int)estado.Quieto1)
 			{
-				AlasBebe.estadoActual = (int)AlasBebe.estado.estatico;
+				AlasBebe.estadoActual = (int)AlasBebe.estado.iddleDesplegadas;
 			}
 			
 		}
@@ -625,7 +625,7 @@ public class DragonBebe : MonoBehaviour
 				if(estadoActual == (int)estado.Quieto1)
 				{
 					estadoActual = (int)estado.Quieto2;
-					AlasBebe.estadoActual = (int)AlasBebe.estado.moverse;
+					AlasBebe.estadoActual = (int)AlasBebe.estado.volando;
 				}
 			}
 			else if(estadoActual == (int)estado.Cansado 

@@ -49,10 +49,10 @@ public class DragonJuegos : MonoBehaviour
 		{
 			// The wings are set to static before and after Play, so they stay still in both
 			// states.
-			Alas.estadoActual = (int)Alas.estado.estatico;
+			Alas.estadoActual = (int)Alas.estado.iddleDesplegadas;
 			GetComponent<Animation>().Play("animacionQuieto");
 			GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
-			Alas.estadoActual = (int)Alas.estado.estatico;
+			Alas.estadoActual = (int)Alas.estado.iddleDesplegadas;
 			
 		}
 		else if(estadoActual == (int)estado.saltar)
@@ -60,7 +60,7 @@ public class DragonJuegos : MonoBehaviour
 			GetComponent<Animation>().Play("animacionSaltar");
 			GetComponent<Animation>().wrapMode = WrapMode.Once;
 			estadoSiguiente = (int)estado.Quieto1;
-			Alas.estadoActual = (int)Alas.estado.estatico;
+			Alas.estadoActual = (int)Alas.estado.iddleDesplegadas;
 		}
 		
 	}

@@ -62,7 +62,7 @@ public class DragonJuegosVuelo : MonoBehaviour
 		
 		if(estadoActual == (int)estado.correr)
 		{
-			Alas.estadoActual = (int)Alas.estado.estatico;
+			Alas.estadoActual = (int)Alas.estado.iddleDesplegadas;
 			GetComponent<Animation>().Play("animacionCorrer");
 			GetComponent<Animation>().wrapMode = WrapMode.Loop;
 			
@@ -72,7 +72,7 @@ public class DragonJuegosVuelo : MonoBehaviour
 			GetComponent<Animation>().Play("animacionMuerto");
 			GetComponent<Animation>().wrapMode = WrapMode.Once;
 			muerto = true;
-			Alas.estadoActual = (int)Alas.estado.quieto;
+			Alas.estadoActual = (int)Alas.estado.iddlePlegadas;
 		}
 		
 	}

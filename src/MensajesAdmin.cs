@@ -33,7 +33,7 @@ public class MensajesAdmin : MonoBehaviour {
 		if(hs_get.error != null){
 			Debug.Log("Fallo de servidor: " + hs_get.error );
 		} else if (hs_get.text != string.Empty && hs_get.text != " " && hs_get.text != null ) {
-			VentanasInterfaz controlVentanas = GameObject.Find("VentanasInterfaz").GetComponent<VentanasInterfaz>();
+			VoxelBusters.NativePlugins.VentanasInterfaz controlVentanas = GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>();
 			controlVentanas.ventanaActual = 18;
 			controlVentanas.tituloVentanaVariable = Traductor.traducir("Message from an Admin", "Mensaje de un Administrador");
 			controlVentanas.textoVentanaVariable = hs_get.text;

@@ -9,7 +9,7 @@ public class PantallaGeneral : MonoBehaviour {
 	public Texture2D barrasVida;
 	public Texture2D magias;
 	InterfazPrincipal interfazPrinc;
-	VentanasInterfaz ventanasInterfaz;
+	VoxelBusters.NativePlugins.VentanasInterfaz ventanasInterfaz;
 	Dragon dragon;
 	public GUIStyle estiloEnBlanco;
 	public GUIStyle letrasNormales;
@@ -24,7 +24,7 @@ public class PantallaGeneral : MonoBehaviour {
 
 		Screen.orientation=ScreenOrientation.Portrait;
 		interfazPrinc=GameObject.Find("InterfazPrincipal").GetComponent<InterfazPrincipal>();
-		ventanasInterfaz=GameObject.Find("VentanasInterfaz").GetComponent<VentanasInterfaz>();
+		ventanasInterfaz=GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>();
 		dragon=GameObject.Find("Dragon").GetComponent<Dragon>();
 
 	}

@@ -355,7 +355,7 @@ public class VentanasInterfaz : MonoBehaviour {
 		    
 		    // Make a button to return to main screens
 		    if(ventanaActual != 0 && ventanaActual != (int)ventanas.dragonMuerto 
-		    	&& dragon.estadoActual != (int)Dragon.estados.dormir2 && ventanaActual != (int)ventanas.cuentaBloqueada){
+		    	&& dragon.estadoActual != (int)Dragon.estado.muerto && ventanaActual != (int)ventanas.cuentaBloqueada){
 		    	if(GUI.Button (new Rect(515, 201, 70, 70), "", estiloEnBlanco)){
 			    	ventanaActual = 0;
 		    		scrollPosition.x = 0;
@@ -701,7 +701,7 @@ public class VentanasInterfaz : MonoBehaviour {
 					 					}
 				 					}
 				 					else
-				 						MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.noTieneEnergia, 4);
+				 						MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.cansado, 4);
 				 				}
 				 				contadorTotal++;
 				 				if(contadorTotal >= 3){
@@ -1081,7 +1081,7 @@ public class VentanasInterfaz : MonoBehaviour {
 								PlayerPrefs.SetInt("felicidadDragon", 100);
 								PlayerPrefs.SetInt("energiaDragon", 100);
 								PlayerPrefs.SetInt("hambreDragon", 100);
-								dragon.estadoActual = (int)Dragon.estados.resucitar;
+								dragon.estadoActual = (int)Dragon.estado.revivir;
 		 					}
 		 					else{
 								ventanaAnterior[navegadorVentanaActual] = ventanaActual;

@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one global world: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts a scene through the example's builders, on fresh saved data.</summary>
+public static class Juego
+{
+	static bool registrado;
+
+	public static void Empezar(string escena, params (string clave, object valor)[] prefs)
+	{
+		if (!registrado) { Escenas.Registrar(); registrado = true; }
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "pruebas-dragon", Guid.NewGuid().ToString("N"));
+		foreach (var (clave, valor) in prefs)
+		{
+			if (valor is int n) PlayerPrefs.SetInt(clave, n); else PlayerPrefs.SetString(clave, (string)valor);
+		}
+		Time.timeScale = 1;
+		Motor.Informes.Clear();
+		Motor.Errores.Clear();
+		Motor.CargarEscena(escena);
+	}
+
+	public static Elemento Dibujado(string texto) { return GUI.Dibujado.FirstOrDefault(e => e.Texto == texto); }
+
+	public static bool Pulsar(string texto)
+	{
+		Elemento e = Dibujado(texto);
+		if (e == null) return false;
+		GUI.Pulsar(e.Numero);
+		Motor.EjecutarFotograma();
+		return true;
+	}
+
+	public static T Script<T>(string objeto) where T : class { return GameObject.Find(objeto).GetComponent<T>(); }
+}
