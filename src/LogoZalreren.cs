@@ -10,7 +10,9 @@ public class LogoZalreren : MonoBehaviour {
 	public float TiempoEstancia=2; //Tiempo de estancia del logo por defecto
 	// Use this for initialization
 	void Start () {
-	
+		// Each launch checks the account and the version once (EstadoCuenta, EstadoAplicacion).
+		PlayerPrefs.SetInt("IniciadoCuenta", 0);
+		PlayerPrefs.SetInt("IniciadoAplicacion", 0);
 	}
 	
 	// Update is called once per frame

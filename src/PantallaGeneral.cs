@@ -159,10 +159,16 @@ public class PantallaGeneral : MonoBehaviour {
 			if(ventanasInterfaz.ventanaActual==0){
 				
 				if(GUI.Button(new Rect(25, 140, 160, 70),string.Empty,estiloEnBlanco)){
-					
+					//Tienda: empieza en la lista de salas
+					ventanasInterfaz.navegadorVentanaActual=0;
+					ventanasInterfaz.ventanaTiendaActual=-1;
+					ventanasInterfaz.ventanaActual=2;
 				}
 				if(GUI.Button(new Rect(25, 210, 160, 70),string.Empty,estiloEnBlanco)){
-					
+					//Objetos comprados de la sala actual
+					ventanasInterfaz.navegadorVentanaActual=0;
+					ventanasInterfaz.ventanaTiendaActual=interfazPrinc.salaActual;
+					ventanasInterfaz.ventanaActual=3;
 				}
 				if(GUI.Button(new Rect(465, 150, 160, 70),string.Empty,estiloEnBlanco)){
 					ventanasInterfaz.ventanaActual=12;
