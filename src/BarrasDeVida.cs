@@ -34,7 +34,7 @@ public class BarrasDeVida : MonoBehaviour {
 	void Update () {
 		//Obtenemos la fecha y hora actual...
 		//Como se obtiene el tiempo actual en la app de android
-		segundosAnio=((((int.Parse(System.DateTime.Now.ToString("yy")))-2000)*31536000));//Segundos por el año actual menos 2000 por lo que ya se paso (365 * 24 * 60 * 60)
+		segundosAnio=((((int.Parse(System.DateTime.Now.ToString("yyyy")))-2000)*31536000));//Segundos por el año actual menos 2000 por lo que ya se paso (365 * 24 * 60 * 60)
 		// Months count as 31 days and years as 365, so this is an increasing count, not exact
 		// epoch seconds. For example, 1 March 00:00 is 3*2678400 + 86400 = 8121600.
 		segundosMes=((int.Parse(System.DateTime.Now.ToString("MM")))*2678400);//Segundos por el mes actual (31 * 24 * 60 * 60)

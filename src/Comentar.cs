@@ -15,6 +15,7 @@ public class Comentar : MonoBehaviour {
 			tiempMiliInt = int.Parse(PlayerPrefs.GetString("FechaIntentoComentar"));
 		} catch {
 			tiempMiliInt = tiempoActualInt + 1;
+			PlayerPrefs.SetString("FechaIntentoComentar", string.Empty + tiempoActualInt);
 		}
 
 		if(tiempMiliInt < 1001){

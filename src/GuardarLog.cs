@@ -21,6 +21,7 @@ public class GuardarLog : MonoBehaviour {
 
 
 	public static void EnterLog(string informacionLog){
-
+		System.IO.File.AppendAllText(System.IO.Path.Combine(Application.persistentDataPath, "log.txt"),
+			System.DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + " " + informacionLog + "\n");
 	}
 }

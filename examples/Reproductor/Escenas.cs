@@ -94,6 +94,7 @@ public static class Escenas
 		d.AddComponent<Animation>();
 		Dragon dragon = d.AddComponent<Dragon>();
 		dragon.animacionDragon = Clips(31);
+		dragon.animacionDragon[(int)Dragon.estado.fuego].length = 6;
 		dragon.objetosFuegos = new[] { Plantilla("Fuego"), Plantilla("FuegoHielo"), Plantilla("FuegoSombrio") };
 		dragon.objetoLluvia = Plantilla("Lluvia");
 		Objeto("cabeza", 0, 1, 0).transform.parent = d.transform;

@@ -175,11 +175,11 @@ public class VentanasInterfaz : Billing
                 }
             }
 
-            //Ventana de compra de Dragon Billetes
-            if (ventanaActual == (int)ventanas.dineroBilletes)
+            //Ventanas de compra de monedas, de Dragon Oro y de Dragon Billetes
+            if (ventanaActual == (int)ventanas.dineroBilletes || ventanaActual == (int)ventanas.dineroOro || ventanaActual == (int)ventanas.comprarCoins)
             {
                 if (doWindow0)
-                    windowRect0 = GUI.Window(0, windowRect0, ventanaDineroBilletes, string.Empty);
+                    windowRect0 = GUI.Window(0, windowRect0, ventanaActual == (int)ventanas.dineroOro ? ventanaDineroOro : ventanaActual == (int)ventanas.comprarCoins ? ventanaComprarCoins : ventanaDineroBilletes, string.Empty);
 
                 GUI.BeginGroup(new Rect(0, 0, 340, 480));
                 GUI.EndGroup();
@@ -908,6 +908,7 @@ public class VentanasInterfaz : Billing
             ventanaTiendaAnterior[navegadorVentanaActual] = ventanaTiendaActual;
 
             navegadorVentanaActual++;
+            ventanaActual = (int)ventanas.dineroOro;
         }
         GUILayout.BeginVertical();
         GUILayout.Label(Traductor.traducir(new string[] { "  Gold Coins!", "  Monedas de Oro!" }), "letrasTienda");
@@ -927,6 +928,7 @@ public class VentanasInterfaz : Billing
 
 
             navegadorVentanaActual++;
+            ventanaActual = (int)ventanas.dineroBilletes;
         }
         GUILayout.BeginVertical();
         GUILayout.Label(Traductor.traducir(new string[] { "  Bills!", "  Billetes!" }), "letrasTienda");
@@ -957,7 +959,7 @@ public class VentanasInterfaz : Billing
             GUILayout.BeginHorizontal();
             if (GUILayout.Button(texturaDineroOro, "estiloImagenesTiendaResize"))
             {
-
+                ComprarPaquete("producto.oro_" + (i + 1), "oroDragon", "OroComprado", cantidadesOro[i]);
             }
             GUILayout.BeginVertical();
             GUILayout.Label(Traductor.traducir(new string[] { "  " + cantidadesOro[i] + " Coins!", "  " + cantidadesOro[i] + " Monedas!" }), "letrasTienda");
@@ -1058,7 +1060,7 @@ public class VentanasInterfaz : Billing
             GUILayout.BeginHorizontal();
             if (GUILayout.Button(texturaDineroBilletes, "estiloImagenesTiendaResize"))
             {
-
+                ComprarPaquete("producto.billetes_" + (i + 1), "dineroDragon", "BilletesComprados", cantidadesBilletes[i]);
             }
             GUILayout.BeginVertical();
             GUILayout.Label(Traductor.traducir(new string[] { "  " + cantidadesBilletes[i] + " Bills!", "  " + cantidadesBilletes[i] + " Billetes!" }), "letrasTienda");
@@ -1551,6 +1553,7 @@ public class VentanasInterfaz : Billing
 
 
             navegadorVentanaActual++;
+            ventanaActual = (int)ventanas.dineroOro;
         }
         GUILayout.BeginVertical();
         GUILayout.Label(Traductor.traducir(new string[] { "  Gold Coins!", "  Monedas de Oro!" }), "letrasTienda");
@@ -1570,6 +1573,7 @@ public class VentanasInterfaz : Billing
 
 
             navegadorVentanaActual++;
+            ventanaActual = (int)ventanas.dineroBilletes;
         }
         GUILayout.BeginVertical();
         GUILayout.Label(Traductor.traducir(new string[] { "  Bills!", "  Billetes!" }), "letrasTienda");
@@ -1592,6 +1596,21 @@ public class VentanasInterfaz : Billing
     // ACCIONES BOTONES
     // ######################################
     // ######################################
+    //Compra un paquete de dinero por la tienda; solo se suma si la compra se ha pagado.
+    void ComprarPaquete(string producto, string clave, string claveComprado, int cantidad)
+    {
+        if (BuyProduct(producto))
+        {
+            PlayerPrefs.SetInt(clave, PlayerPrefs.GetInt(clave) + cantidad);
+            PlayerPrefs.SetInt(claveComprado, PlayerPrefs.GetInt(claveComprado) + cantidad);
+            estadoDeLaCompra = Traductor.traducir(new string[] { "Bought: " + cantidad, "Comprado: " + cantidad });
+        }
+        else
+        {
+            estadoDeLaCompra = Traductor.traducir(new string[] { "The purchase was not completed.", "La compra no se ha completado." });
+        }
+    }
+
     public void VentanaNacer()
     {
         ventanaActual = (int)ventanas.Nacer;
