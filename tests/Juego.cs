@@ -26,6 +26,21 @@ public static class Juego
 		Motor.CargarEscena(escena);
 	}
 
+	/// <summary>Now, in the seconds count of BarrasDeVida.</summary>
+	public static int Ahora()
+	{
+		DateTime n = DateTime.Now;
+		return (n.Year - 2000) * 31536000 + n.Month * 2678400 + n.Day * 86400 + n.Hour * 3600 + n.Minute * 60 + n.Second;
+	}
+
+	/// <summary>A hatched dragon with full bars, last cared for now.</summary>
+	public static (string, object)[] Sano(params (string, object)[] mas)
+	{
+		int ahora = Ahora();
+		return new (string, object)[] { ("DragonNacido", 1), ("felicidadDragon", 100), ("energiaDragon", 100), ("hambreDragon", 100),
+			("UltimoTiempoFelicidad", ahora), ("UltimoTiempoEnergia", ahora), ("UltimoTiempoHambre", ahora) }.Concat(mas).ToArray();
+	}
+
 	public static Elemento Dibujado(string texto) { return GUI.Dibujado.FirstOrDefault(e => e.Texto == texto); }
 
 	public static bool Pulsar(string texto)

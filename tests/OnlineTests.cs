@@ -25,7 +25,7 @@ public class OnlineTests
 
 	static void MenuConectado(string nombre, string clave, params (string, object)[] mas)
 	{
-		Juego.Empezar("MenuPrincipal", new (string, object)[] { ("conectadoOnline", 1), ("datosGuardados", 1), ("correo", nombre), ("contrasena", clave), ("DragonNacido", 1) }.Concat(mas).ToArray());
+		Juego.Empezar("MenuPrincipal", Juego.Sano(new (string, object)[] { ("conectadoOnline", 1), ("datosGuardados", 1), ("correo", nombre), ("contrasena", clave) }.Concat(mas).ToArray()));
 		Motor.EsperarPeticiones();
 	}
 
