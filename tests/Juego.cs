@@ -21,6 +21,11 @@ public static class Juego
 			if (valor is int n) PlayerPrefs.SetInt(clave, n); else PlayerPrefs.SetString(clave, (string)valor);
 		}
 		Time.timeScale = 1;
+		// A new launch: the scripts' static state starts again.
+		Alas.estadoActual = Alas.estadoSiguiente = AlasBebe.estadoActual = AlasBebe.estadoSiguiente = 0;
+		PantallaGeneralAD.dragonNombreColocado = false;
+		ControladorTouchBasket.balonCogido = false;
+		ControladorTouchBasket.balonCogidoActual = string.Empty;
 		Motor.Informes.Clear();
 		Motor.Errores.Clear();
 		Motor.CargarEscena(escena);
