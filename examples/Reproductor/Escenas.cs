@@ -166,8 +166,8 @@ public static class Escenas
 		i.estiloPuntuacion = Estilo("Puntuacion"); i.estiloPuntuacionGO = Estilo("PuntuacionGO"); i.estiloEnBlanco = Estilo("EnBlanco");
 	}
 
-	// The runner kit: the runner, three coins on its way and an obstacle further on.
-	static void Kit()
+	// The runner kit: the runner and, for the runs, three coins on its way and an obstacle further on.
+	static void Kit(bool pista)
 	{
 		GameObject jugador = Objeto("Jugador");
 		Caja(jugador, 1);
@@ -176,6 +176,7 @@ public static class Escenas
 		GameObject nivel = Objeto("Nivel");
 		nivel.AddComponent<LevelManager>();
 		nivel.AddComponent<LevelGenerator>();
+		if (!pista) return;
 		for (int i = 1; i <= 3; i++) Caja(Objeto("Moneda" + i, 0, 0, 5 * i), 1, true);
 		Caja(Objeto("Obstaculo", 0, 0, 40), 1, true);
 	}
@@ -183,10 +184,10 @@ public static class Escenas
 	static void Carrera(string juego)
 	{
 		Camara();
-		Kit();
+		Kit(true);
 		InterfazDeJuego(juego);
 		GameObject d = Objeto("DragonJuegos");
-		d.AddComponent<Animation>();
+		d.AddComponent<Animation>().clip = new AnimationClip { name = "Inicio" };
 		if (juego == "JumpGame")
 		{
 			DragonJuegos dj = d.AddComponent<DragonJuegos>();
@@ -218,7 +219,7 @@ public static class Escenas
 		l.juegoCaidaLibre = caidaLibre;
 		if (!caidaLibre)
 		{
-			Kit();
+			Kit(false);
 			InterfazDeJuego("esquivar");
 		}
 	}
@@ -261,9 +262,15 @@ public static class Escenas
 			r.efectoCanastasDeCinco = efecto;
 		}
 		foreach (string aro in new[] { "Hoop", "Hoop2" })
-			Objeto(aro, 0, 2, 8).AddComponent<Animation>().clip = new AnimationClip { name = "Encestar" };
+		{
+			Animation animacion = Objeto(aro, 0, 2, 8).AddComponent<Animation>();
+			animacion.clip = new AnimationClip { name = "Encestar" };
+			animacion.playAutomatically = false;
+		}
 		Caja(Objeto("CanastaCorrecta", 0, 1.5f, 7), 2, true);
 		Caja(Objeto("ControladorSeguidos", 0, 1.5f, 9), 2, true);
+		Caja(Objeto("ReiniciarColBalon", 0, 1.5f, 6), 2, true);
+		Caja(Objeto("ReiniciarBalon", 0, 0, 12), 4, true);
 		BoxCollider suelo = Caja(Objeto("ColBarrSueloFinal", 0, -6, 5), 1);
 		suelo.size = new Vector3(20, 1, 20);
 		Objeto("Sonido5Seguidos");

@@ -18,6 +18,8 @@ namespace UnityEngine
 	{
 		Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 		public AnimationClip clip;
+		/// <summary>The default clip plays when the scene loads.</summary>
+		public bool playAutomatically = true;
 		public WrapMode wrapMode;
 		string actual;
 		float tiempo;

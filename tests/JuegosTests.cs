@@ -1,0 +1,301 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class JuegosTests
+{
+	static void Toque(TouchPhase fase, float x, float y) { Input.Tocar(fase, x, y); Motor.Fotogramas(1); }
+
+	[Fact]
+	public void JumpGamePuntuaPausaYPremiaUnaVezAlChocar()
+	{
+		Juego.Empezar("JumpGame", Juego.Sano(("nivelDragon", 100), ("oroDragon", 600)));
+		Motor.Fotogramas(25);
+		InterfazJuego interfaz = Juego.Script<InterfazJuego>("InterfazJuego");
+		Assert.Equal(LevelManager.Instance.Coins() * 4 + (int)LevelGenerator.Instance.distance, interfaz.scoreActual);
+		Assert.Equal(2, LevelManager.Instance.Coins());
+		GUI.Tocar(610, 30);
+		Motor.Fotogramas(1);
+		Assert.Equal(0, Time.timeScale);
+		float distancia = LevelGenerator.Instance.distance;
+		Motor.Fotogramas(5);
+		Assert.Equal(distancia, LevelGenerator.Instance.distance);
+		GUI.Tocar(610, 30);
+		Motor.Fotogramas(60);
+		Assert.True(BuildPlayTech.PlayerManager.Instance.crashed);
+		Motor.Fotogramas(5);
+		int puntos = PlayerPrefs.GetInt("MejorPuntuacionJumpGame");
+		Assert.InRange(puntos, 50, 53);
+		Assert.Equal(600 + (int)((interfaz.scoreActual / 50) * 1.5f), PlayerPrefs.GetInt("oroDragon"));
+		Assert.Equal(95, PlayerPrefs.GetInt("energiaDragon"));
+		Assert.Equal(96, PlayerPrefs.GetInt("hambreDragon"));
+		Assert.Equal(115, PlayerPrefs.GetInt("felicidadDragon"));
+		Assert.Equal(600, PlayerPrefs.GetInt("experienciaDragon"));
+		GUI.Tocar(300, 790);
+		Motor.Fotogramas(8);
+		Assert.Equal("JumpGame", Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void JumpGameSinEnergiaOElMenuVuelvenAlMenu()
+	{
+		Juego.Empezar("JumpGame", Juego.Sano(("energiaDragon", 9)));
+		Motor.Fotogramas(90);
+		GUI.Tocar(300, 790);
+		Motor.Fotogramas(8);
+		Assert.Equal("MenuPrincipal", Application.loadedLevelName);
+		Juego.Empezar("JumpGame", Juego.Sano());
+		Motor.Fotogramas(90);
+		GUI.Tocar(300, 890);
+		Motor.Fotogramas(8);
+		Assert.Equal("MenuPrincipal", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ElDragonDelJuegoSaltaYVuelveAQuieto()
+	{
+		Juego.Empezar("JumpGame");
+		Motor.Fotogramas(2);
+		DragonJuegos d = Juego.Script<DragonJuegos>("DragonJuegos");
+		Assert.Equal("animacionQuieto", d.GetComponent<Animation>().Actual);
+		d.estadoActual = (int)DragonJuegos.estado.saltar;
+		Motor.Fotogramas(1);
+		Assert.Equal("animacionSaltar", d.GetComponent<Animation>().Actual);
+		Motor.Fotogramas(21);
+		Assert.Equal((int)DragonJuegos.estado.Quieto1, d.estadoActual);
+		Assert.Equal("animacionQuieto", d.GetComponent<Animation>().Actual);
+	}
+
+	[Fact]
+	public void VueloCorreHastaChocarYElTorpedoOscila()
+	{
+		Juego.Empezar("VueloDragon", Juego.Sano());
+		Motor.Fotogramas(10);
+		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
+		DragonJuegosVuelo d = Juego.Script<DragonJuegosVuelo>("DragonJuegos");
+		Assert.Equal("animacionCorrer", d.GetComponent<Animation>().Actual);
+		Assert.Equal((int)Alas.estado.iddleDesplegadas, Alas.estadoActual);
+
+		Transform torpedo = GameObject.Find("IndicadorTorpedo").transform;
+		List<float> alturas = new List<float>();
+		for (int i = 0; i < 20; i++) { Motor.Fotogramas(1); alturas.Add(torpedo.position.y); }
+		Assert.InRange(alturas.Min(), 2f, 2.2f);
+		Assert.InRange(alturas.Max(), 2.8f, 3f);
+		TorpedoIndicator indicador = torpedo.GetComponent<TorpedoIndicator>();
+		indicador.Pause();
+		float quieto = torpedo.position.y;
+		Motor.Fotogramas(3);
+		Assert.Equal(quieto, torpedo.position.y);
+		indicador.Resume();
+		Motor.Fotogramas(3);
+		Assert.NotEqual(quieto, torpedo.position.y);
+
+		Motor.Fotogramas(60);
+		Assert.Equal((int)DragonJuegosVuelo.estado.muerto, d.estadoActual);
+		Assert.Equal("animacionMuerto", d.GetComponent<Animation>().Actual);
+		Assert.Equal((int)Alas.estado.iddlePlegadas, Alas.estadoActual);
+		Motor.Fotogramas(30);
+		Assert.Equal((int)DragonJuegosVuelo.estado.muerto, d.estadoActual);
+
+		// Replay: a new run starts running again.
+		GUI.Tocar(300, 790);
+		Motor.Fotogramas(8);
+		Assert.Equal("VueloDragon", Application.loadedLevelName);
+		Motor.Fotogramas(2);
+		Assert.Equal("animacionCorrer", Juego.Script<DragonJuegosVuelo>("DragonJuegos").GetComponent<Animation>().Actual);
+	}
+
+	// The frames at which the referee's score grows: one a food spawned.
+	static List<int> Lanzamientos(int fotogramas)
+	{
+		GameControl arbitro = Juego.Script<GameControl>("ArbitroControl");
+		List<int> cuando = new List<int>();
+		int antes = 0;
+		for (int i = 1; i <= fotogramas; i++)
+		{
+			Motor.Fotogramas(1);
+			int subida = arbitro.scoreActual - antes;
+			if (subida > 0) { Assert.InRange(subida, 1, 2); cuando.Add(i); }
+			antes = arbitro.scoreActual;
+		}
+		return cuando;
+	}
+
+	[Fact]
+	public void LaComidaCaeCadaVezMasDeprisaYSeQuitaBajoLaCamara()
+	{
+		Juego.Empezar("esquivar", Juego.Sano());
+		List<int> cuando = Lanzamientos(790);
+		int[] separacion = cuando.Zip(cuando.Skip(1), (a, b) => b - a).ToArray();
+		Assert.InRange(cuando[0], 200, 203);
+		Assert.Equal(new[] { 200, 200, 100, 40, 40 }, separacion.Select(s => (s + 2) / 10 * 10).Take(5));
+		GameObject primera = GameObject.Find("Manzana") ?? GameObject.Find("Pastel") ?? GameObject.Find("Pescado");
+		Assert.True(primera.transform.position.y < 5);
+		Assert.DoesNotContain(new[] { "Manzana", "Pastel", "Pescado" }.Select(GameObject.Find), o => o != null && o.transform.position.y < -10.5f);
+	}
+
+	[Fact]
+	public void EnCaidaLibreLaComidaSubeYSeQuitaPorEncimaDeCien()
+	{
+		Juego.Empezar("CaidaLibre");
+		Motor.Fotogramas(205);
+		GameObject comida = new[] { "Manzana", "Pastel", "Pescado" }.Select(GameObject.Find).First(o => o != null);
+		float y = comida.transform.position.y;
+		Motor.Fotogramas(20);
+		Assert.True(comida.transform.position.y > y);
+		comida.transform.position = new Vector3(0, 100.5f, 0);
+		Motor.Fotogramas(2);
+		Assert.False(comida);
+	}
+
+	static Vector2 Pantalla(Transform t) { return new Vector2(320 + t.position.x / Camera.Unidad, 480 + t.position.y / Camera.Unidad); }
+
+	[Fact]
+	public void BaloncestoCogerLanzarYEncestar()
+	{
+		Juego.Empezar("Baloncesto");
+		ArbitroControlBasket arbitro = Juego.Script<ArbitroControlBasket>("ArbitroControl");
+		Transform balon = GameObject.Find("Balon1").transform;
+		ControladorTouchBasket tocado = balon.GetComponent<ControladorTouchBasket>();
+		Vector2 p = Pantalla(balon);
+		Toque(TouchPhase.Began, p.x, p.y);
+		Assert.Equal(0, tocado.touchActivo);
+		Motor.Fotogramas(60);
+		Assert.False(arbitro.contadorInicial);
+
+		Toque(TouchPhase.Began, p.x, p.y);
+		Assert.Equal(1, tocado.touchActivo);
+		Assert.Equal("Balon1", ControladorTouchBasket.balonCogidoActual);
+		Vector2 otro = Pantalla(GameObject.Find("Balon2").transform);
+		Toque(TouchPhase.Began, otro.x, otro.y);
+		Assert.Equal(0, GameObject.Find("Balon2").GetComponent<ControladorTouchBasket>().touchActivo);
+		Toque(TouchPhase.Moved, p.x + 20, p.y + 40);
+		Toque(TouchPhase.Moved, p.x + 20, p.y + 80);
+		Assert.Equal(p.x + 20, Pantalla(balon).x, 2);
+		Toque(TouchPhase.Ended, p.x + 20, p.y + 80);
+		Rigidbody cuerpo = balon.GetComponent<Rigidbody>();
+		Assert.True(cuerpo.useGravity);
+		Assert.Equal(5f, cuerpo.velocity.z, 2);
+		Assert.Equal(10 * Physics.PasoFuerza, cuerpo.velocity.x, 2);
+		Assert.False(ControladorTouchBasket.balonCogido);
+
+		Animation aro = GameObject.Find("Hoop").GetComponent<Animation>();
+		arbitro.canastasSeguidas = 4;
+		float tiempo = arbitro.tiempo;
+		balon.position = GameObject.Find("CanastaCorrecta").transform.position;
+		Motor.Fotogramas(1);
+		Assert.Equal(1, arbitro.puntos);
+		Assert.Equal(0, arbitro.canastasSeguidas);
+		Assert.Equal(tiempo + 5 - Motor.Paso, arbitro.tiempo, 3);
+		Assert.True(aro.isPlaying);
+		Assert.NotNull(GameObject.Find("EfectoCanasta(Clone)"));
+		balon.position = new Vector3(0, 20, 0);
+		Motor.Fotogramas(1);
+		balon.position = GameObject.Find("CanastaCorrecta").transform.position;
+		Motor.Fotogramas(1);
+		Assert.Equal(1, arbitro.puntos);
+	}
+
+	[Fact]
+	public void BaloncestoRebotesFallosReinicioYFinDelTiempo()
+	{
+		Juego.Empezar("Baloncesto", ("MejorPuntuacionBaloncesto", 2));
+		Motor.Fotogramas(2);
+		ArbitroControlBasket arbitro = Juego.Script<ArbitroControlBasket>("ArbitroControl");
+		GameObject balon = GameObject.Find("Balon2");
+		ControladorRebotesBasket rebotes = balon.GetComponent<ControladorRebotesBasket>();
+		MethodInfo choque = typeof(ControladorRebotesBasket).GetMethod("OnCollisionEnter", BindingFlags.NonPublic | BindingFlags.Instance);
+		Collision suelo = new Collision { collider = GameObject.Find("ColBarrSueloFinal").GetComponent<Collider>() };
+		Collision otro = new Collision { collider = GameObject.Find("Hoop").AddComponent<BoxCollider>() };
+		balon.GetComponent<Rigidbody>().velocity = new Vector3(1, -6, 2);
+		choque.Invoke(rebotes, new object[] { otro });
+		Assert.Equal(new Vector3(0, -6, 0), balon.GetComponent<Rigidbody>().velocity);
+		choque.Invoke(rebotes, new object[] { otro });
+		Assert.Equal(-4f, balon.GetComponent<Rigidbody>().velocity.y, 3);
+		ControladorTouchBasket tocado = balon.GetComponent<ControladorTouchBasket>();
+		tocado.puntuacionRealizada = true;
+		choque.Invoke(rebotes, new object[] { suelo });
+		Assert.False(tocado.puntuacionRealizada);
+
+		arbitro.canastasSeguidas = 3;
+		balon.transform.position = GameObject.Find("ControladorSeguidos").transform.position;
+		Motor.Fotogramas(1);
+		Assert.Equal(0, arbitro.canastasSeguidas);
+		tocado.puntuacionRealizada = true;
+		balon.transform.position = GameObject.Find("ReiniciarBalon").transform.position;
+		Motor.Fotogramas(1);
+		Assert.False(tocado.puntuacionRealizada);
+
+		arbitro.puntos = 3;
+		Motor.Fotogramas((int)(63 / Motor.Paso) + 2);
+		Assert.True(arbitro.gameOver);
+		Assert.Equal(3, PlayerPrefs.GetInt("MejorPuntuacionBaloncesto"));
+		Vector2 p = Pantalla(GameObject.Find("Balon1").transform);
+		Toque(TouchPhase.Began, p.x, p.y);
+		Assert.Equal(0, GameObject.Find("Balon1").GetComponent<ControladorTouchBasket>().touchActivo);
+	}
+
+	// A swipe up from the ball, ending at (x, y), then released.
+	static void Chutar(float x, float y)
+	{
+		Toque(TouchPhase.Began, 320, 300);
+		Toque(TouchPhase.Moved, (320 + x) / 2, 400);
+		Toque(TouchPhase.Moved, x, y);
+		Toque(TouchPhase.Ended, x, y);
+	}
+
+	[Fact]
+	public void PenaltiGolCuentaYElFalloCuestaUnBalon()
+	{
+		Juego.Empezar("Penaltis");
+		Motor.Fotogramas(2);
+		ArbitroControlPenaltis arbitro = Juego.Script<ArbitroControlPenaltis>("ArbitroControl");
+		GameObject balon = GameObject.Find("Balon");
+		Chutar(320, 700);
+		Rigidbody cuerpo = balon.GetComponent<Rigidbody>();
+		Assert.Equal((12000 + 50) * Physics.PasoFuerza, cuerpo.velocity.z, 1);
+		Assert.True(balon.transform.position.y <= 3.515f);
+		Motor.Fotogramas(5);
+		Assert.True(balon.GetComponent<ControladorRebotes>().golMarcado);
+		Assert.Equal(1, arbitro.golesSeguidos);
+		Assert.Equal(1, arbitro.puntos);
+		Motor.Fotogramas(30);
+		Assert.Equal(5, arbitro.balonesDisponibles);
+		Assert.False(balon);
+		GameObject nuevo = GameObject.Find("Balon");
+		Assert.NotNull(nuevo);
+		Assert.False(nuevo.GetComponent<ControladorRebotes>().golMarcado);
+
+		Motor.Fotogramas(1);
+		Chutar(640, 700);
+		Assert.InRange(nuevo.transform.rotation.y * 100f, 5f, 15f);
+		Motor.Fotogramas(32);
+		Assert.Equal(4, arbitro.balonesDisponibles);
+		Assert.Equal(0, arbitro.golesSeguidos);
+		Assert.Equal(1, arbitro.puntos);
+	}
+
+	[Fact]
+	public void PenaltiSinBalonesTerminaElJuego()
+	{
+		Juego.Empezar("Penaltis", ("MejorPuntuacionPenaltis", 0));
+		Motor.Fotogramas(2);
+		ArbitroControlPenaltis arbitro = Juego.Script<ArbitroControlPenaltis>("ArbitroControl");
+		arbitro.balonesDisponibles = 1;
+		arbitro.puntos = 4;
+		Chutar(640, 700);
+		Motor.Fotogramas(32);
+		Assert.True(arbitro.gameOver);
+		Assert.Equal(4, PlayerPrefs.GetInt("MejorPuntuacionPenaltis"));
+	}
+
+	[Fact]
+	public void PacDragonNoTieneScriptsDelProyecto()
+	{
+		Juego.Empezar("pacDragon");
+		Assert.Contains("pacDragon no tiene ningun script de este proyecto", Motor.Informes);
+	}
+}
