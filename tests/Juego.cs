@@ -57,5 +57,18 @@ public static class Juego
 		return true;
 	}
 
+	/// <summary>The main menu with a healthy hatched dragon, two frames in.</summary>
+	public static void Menu(params (string, object)[] prefs)
+	{
+		Empezar("MenuPrincipal", Sano(prefs));
+		Motor.Fotogramas(2);
+	}
+
+	/// <summary>A tap on the GUI, and two frames: what it opens is drawn in the second.</summary>
+	public static void Tocar(float x, float y) { GUI.Tocar(x, y); Motor.Fotogramas(2); }
+
+	/// <summary>Presses the element that shows this text, then runs one more frame.</summary>
+	public static void Elegir(string texto) { Assert.True(Pulsar(texto), texto); Motor.Fotogramas(1); }
+
 	public static T Script<T>(string objeto) where T : class { return GameObject.Find(objeto).GetComponent<T>(); }
 }

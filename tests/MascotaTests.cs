@@ -8,14 +8,6 @@ public class MascotaTests
 	static Dragon Dragon { get { return Juego.Script<Dragon>("Dragon"); } }
 	static VoxelBusters.NativePlugins.VentanasInterfaz Ventanas { get { return Juego.Script<VoxelBusters.NativePlugins.VentanasInterfaz>("VentanasInterfaz"); } }
 
-	static void Menu(params (string, object)[] prefs)
-	{
-		Juego.Empezar("MenuPrincipal", Juego.Sano(prefs));
-		Motor.Fotogramas(2);
-	}
-
-	static void Tocar(float x, float y) { GUI.Tocar(x, y); Motor.Fotogramas(2); }
-	static void Pulsar(string texto) { Assert.True(Juego.Pulsar(texto), texto); Motor.Fotogramas(1); }
 	static void Toque(float x, float y) { Input.Tocar(TouchPhase.Began, x, y); Motor.Fotogramas(1); }
 
 	[Fact]
@@ -41,7 +33,7 @@ public class MascotaTests
 	public void LasBarrasBajanConElTiempoSegunLamparaYSueno()
 	{
 		int hace = Juego.Ahora() - 3600;
-		Menu(("UltimoTiempoFelicidad", hace), ("UltimoTiempoEnergia", hace), ("UltimoTiempoHambre", hace),
+		Juego.Menu(("UltimoTiempoFelicidad", hace), ("UltimoTiempoEnergia", hace), ("UltimoTiempoHambre", hace),
 			("felicidadDragon", 50), ("energiaDragon", 50), ("hambreDragon", 50));
 		Assert.Equal(30, PlayerPrefs.GetInt("felicidadDragon"));
 		Assert.Equal(42, PlayerPrefs.GetInt("energiaDragon"));
@@ -49,14 +41,14 @@ public class MascotaTests
 		Assert.Equal(30, Dragon.felicidad);
 
 		hace = Juego.Ahora() - 900;
-		Menu(("estadoLampara", 1), ("UltimoTiempoFelicidad", hace), ("UltimoTiempoEnergia", hace), ("UltimoTiempoHambre", hace),
+		Juego.Menu(("estadoLampara", 1), ("UltimoTiempoFelicidad", hace), ("UltimoTiempoEnergia", hace), ("UltimoTiempoHambre", hace),
 			("felicidadDragon", 50), ("energiaDragon", 50), ("hambreDragon", 50));
 		Assert.Equal(45, PlayerPrefs.GetInt("felicidadDragon"));
 		Assert.Equal(58, PlayerPrefs.GetInt("energiaDragon"));
 		Assert.Equal(50, PlayerPrefs.GetInt("hambreDragon"));
 
 		hace = Juego.Ahora() - 3600;
-		Menu(("tiempoHibernacion", Juego.Ahora() + 1000), ("UltimoTiempoFelicidad", hace), ("UltimoTiempoEnergia", hace), ("UltimoTiempoHambre", hace),
+		Juego.Menu(("tiempoHibernacion", Juego.Ahora() + 1000), ("UltimoTiempoFelicidad", hace), ("UltimoTiempoEnergia", hace), ("UltimoTiempoHambre", hace),
 			("felicidadDragon", 50), ("energiaDragon", 50), ("hambreDragon", 50));
 		Assert.Equal(50, PlayerPrefs.GetInt("felicidadDragon"));
 		Assert.Equal(82, PlayerPrefs.GetInt("energiaDragon"));
@@ -66,7 +58,7 @@ public class MascotaTests
 	[Fact]
 	public void LasBarrasVaciasSumanMuerteYSeQuedanEntreCeroYCien()
 	{
-		Menu(("UltimoTiempoFelicidad", Juego.Ahora() - 3600), ("felicidadDragon", 0), ("energiaDragon", 150));
+		Juego.Menu(("UltimoTiempoFelicidad", Juego.Ahora() - 3600), ("felicidadDragon", 0), ("energiaDragon", 150));
 		Assert.Equal(20, PlayerPrefs.GetInt("contadorMuerte"));
 		Assert.Equal(0, PlayerPrefs.GetInt("felicidadDragon"));
 		Assert.Equal(100, PlayerPrefs.GetInt("energiaDragon"));
@@ -83,7 +75,7 @@ public class MascotaTests
 			(20, 100, 20, global::Dragon.estado.hambriento), (20, 100, 100, global::Dragon.estado.aburrido), (4, 4, 100, global::Dragon.estado.Cansado) };
 		foreach (var c in casos)
 		{
-			Menu(("felicidadDragon", c.f), ("energiaDragon", c.e), ("hambreDragon", c.h));
+			Juego.Menu(("felicidadDragon", c.f), ("energiaDragon", c.e), ("hambreDragon", c.h));
 			Motor.Fotogramas(2);
 			Assert.Equal((int)c.animo, Dragon.estadoActual);
 			Assert.Equal(c.animo == global::Dragon.estado.muriendose ? 1 : 0, PlayerPrefs.GetInt("HaEmpezadoMorir"));
@@ -95,7 +87,7 @@ public class MascotaTests
 	{
 		foreach (var (nivel, umbral) in new[] { (10, 3150), (50, 2000) })
 		{
-			Menu(("nivelDragon", nivel), ("felicidadDragon", 0), ("energiaDragon", 0), ("hambreDragon", 0), ("contadorMuerte", umbral));
+			Juego.Menu(("nivelDragon", nivel), ("felicidadDragon", 0), ("energiaDragon", 0), ("hambreDragon", 0), ("contadorMuerte", umbral));
 			Motor.Fotogramas(2);
 			Assert.Equal((int)global::Dragon.estado.muriendose, Dragon.estadoActual);
 			Assert.Equal(0, PlayerPrefs.GetInt("YaSeHaMuerto"));
@@ -111,10 +103,10 @@ public class MascotaTests
 	[Fact]
 	public void SubeDeNivelAlLlegarALaExperienciaRequerida()
 	{
-		Menu(("nivelDragon", 3), ("experienciaDragon", 165), ("felicidadDragon", 40));
+		Juego.Menu(("nivelDragon", 3), ("experienciaDragon", 165), ("felicidadDragon", 40));
 		Assert.Equal(166, Dragon.requisitoSubirNivel);
 		Assert.Equal(3, PlayerPrefs.GetInt("nivelDragon"));
-		Menu(("nivelDragon", 12), ("experienciaDragon", 6100), ("felicidadDragon", 40));
+		Juego.Menu(("nivelDragon", 12), ("experienciaDragon", 6100), ("felicidadDragon", 40));
 		Assert.Equal(13, PlayerPrefs.GetInt("nivelDragon"));
 		Assert.Equal(39, PlayerPrefs.GetInt("experienciaDragon"));
 		Assert.Equal(100, PlayerPrefs.GetInt("felicidadDragon"));
@@ -125,7 +117,7 @@ public class MascotaTests
 	[Fact]
 	public void UnToqueDeVezEnCuandoAlegraAlDragon()
 	{
-		Menu();
+		Juego.Menu();
 		for (int i = 0; i < 300 && Dragon.estadoActual != (int)global::Dragon.estado.Quieto2; i++) Toque(320, 480);
 		Assert.Equal((int)global::Dragon.estado.Quieto2, Dragon.estadoActual);
 		Assert.InRange(PlayerPrefs.GetInt("oroDragon"), 1, 2);
@@ -134,15 +126,15 @@ public class MascotaTests
 	[Fact]
 	public void HabilidadesFuegoYDanzaConSusTiempos()
 	{
-		Menu(("CompradosCodigo54", 1), ("energiaDragon", 40));
-		Tocar(570, 340);
+		Juego.Menu(("CompradosCodigo54", 1), ("energiaDragon", 40));
+		Juego.Tocar(570, 340);
 		Assert.NotEqual((int)global::Dragon.estado.fuego, Dragon.estadoActual);
 		Assert.Equal(40, PlayerPrefs.GetInt("energiaDragon"));
 		Assert.True((bool)typeof(MensajesAyuda).GetField("mensajeIniciado", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
 			.GetValue(Juego.Script<MensajesAyuda>("MensajesAyuda")));
 
-		Menu(("CompradosCodigo54", 1), ("felicidadDragon", 50));
-		Tocar(570, 340);
+		Juego.Menu(("CompradosCodigo54", 1), ("felicidadDragon", 50));
+		Juego.Tocar(570, 340);
 		Assert.Equal((int)global::Dragon.estado.fuego, Dragon.estadoActual);
 		Assert.Equal(95, PlayerPrefs.GetInt("felicidadDragon"));
 		Assert.Equal(95, PlayerPrefs.GetInt("energiaDragon"));
@@ -153,8 +145,8 @@ public class MascotaTests
 		Motor.Fotogramas(40);
 		Assert.Null(GameObject.Find("FuegoDragon"));
 
-		Menu(("CompradosCodigo51", 1));
-		Tocar(570, 340);
+		Juego.Menu(("CompradosCodigo51", 1));
+		Juego.Tocar(570, 340);
 		Assert.Equal((int)global::Dragon.estado.danza, Dragon.estadoActual);
 		Motor.Fotogramas(30);
 		Assert.NotNull(GameObject.Find("LluviaDragon"));
@@ -166,7 +158,7 @@ public class MascotaTests
 	[Fact]
 	public void LasAlasSeDesplieganAlDormirYSePlieganAlDespertar()
 	{
-		Menu();
+		Juego.Menu();
 		Dragon.estadoActual = (int)global::Dragon.estado.dormir;
 		Motor.Fotogramas(1);
 		Assert.Equal((int)Alas.estado.desplegandose, Alas.estadoActual);
@@ -182,7 +174,7 @@ public class MascotaTests
 	[Fact]
 	public void ElBebeCopiaLasAccionesYTieneSusAnimosYToques()
 	{
-		Menu();
+		Juego.Menu();
 		DragonBebe bebe = Juego.Script<DragonBebe>("DragonBebe");
 		Dragon.estadoActual = (int)global::Dragon.estado.duchandose;
 		Motor.Fotogramas(1);
@@ -199,31 +191,31 @@ public class MascotaTests
 	[Fact]
 	public void PantallaPrincipalBarrasSalasNivelCapturaYEnlaces()
 	{
-		Menu(("felicidadDragon", 50), ("hambreDragon", 5));
+		Juego.Menu(("felicidadDragon", 50), ("hambreDragon", 5));
 		Assert.Equal(48, GUI.Dibujado.First(e => e.Texto == "BarraVida").Rect.Value.width);
-		Tocar(50, 470);
+		Juego.Tocar(50, 470);
 		Assert.Single(Directory.GetFiles(Application.persistentDataPath, "DragonVirtual*.jpg"));
 		Assert.NotNull(Juego.Dibujado("Saved Image"));
-		Menu(("hambreDragon", 5));
+		Juego.Menu(("hambreDragon", 5));
 		InterfazPrincipal interfaz = Juego.Script<InterfazPrincipal>("InterfazPrincipal");
-		Tocar(200, 180);
+		Juego.Tocar(200, 180);
 		Assert.Equal(6, interfaz.salaActual);
-		Tocar(400, 180);
-		Tocar(400, 180);
+		Juego.Tocar(400, 180);
+		Juego.Tocar(400, 180);
 		Assert.Equal(1, interfaz.salaActual);
 		Assert.NotNull(Juego.Dibujado("I am hungry!"));
 
-		Tocar(50, 550);
-		Tocar(480, 30);
+		Juego.Tocar(50, 550);
+		Juego.Tocar(480, 30);
 		Assert.Equal(new[] { "OpenURL http://dragonpet.petstudio.example/", "OpenURL https://twitter.com/PetStudioExample" }, Motor.Informes);
 
-		Tocar(500, 180);
+		Juego.Tocar(500, 180);
 		Assert.Equal(12, Ventanas.ventanaActual);
 		Assert.NotNull(Juego.Dibujado("Level: 0"));
 		Input.Pulsar(KeyCode.Escape);
 		Motor.Fotogramas(1);
 		Assert.DoesNotContain("Quit", Motor.Informes);
-		Tocar(550, 236);
+		Juego.Tocar(550, 236);
 		Input.Pulsar(KeyCode.Escape);
 		Motor.Fotogramas(1);
 		Assert.Contains("Quit", Motor.Informes);
@@ -232,14 +224,14 @@ public class MascotaTests
 	[Fact]
 	public void LaCamaraGiraAlArrastrarSinVentanaAbierta()
 	{
-		Menu();
+		Juego.Menu();
 		Transform camara = GameObject.Find("CamaraGiratoria").transform;
 		Input.Tocar(TouchPhase.Began, 300, 500);
 		Motor.Fotogramas(1);
 		Input.Tocar(TouchPhase.Moved, 340, 500);
 		Motor.Fotogramas(1);
 		Assert.Equal(Quaternion.Euler(0, 2, 0).y, camara.rotation.y, 4);
-		Tocar(500, 180);
+		Juego.Tocar(500, 180);
 		Input.Tocar(TouchPhase.Moved, 400, 500);
 		Motor.Fotogramas(1);
 		Assert.Equal(Quaternion.Euler(0, 2, 0).y, camara.rotation.y, 4);

@@ -8,52 +8,44 @@ public class VentanasTests
 {
 	static VoxelBusters.NativePlugins.VentanasInterfaz Ventanas { get { return Juego.Script<VoxelBusters.NativePlugins.VentanasInterfaz>("VentanasInterfaz"); } }
 
-	static void Menu(params (string, object)[] prefs)
-	{
-		Juego.Empezar("MenuPrincipal", Juego.Sano(prefs));
-		Motor.Fotogramas(2);
-	}
-
-	static void Tocar(float x, float y) { GUI.Tocar(x, y); Motor.Fotogramas(2); }
-	static void Pulsar(string texto) { Assert.True(Juego.Pulsar(texto), texto); Motor.Fotogramas(1); }
-	static void Tienda(string sala) { Tocar(100, 170); Pulsar(sala); }
-	static void Atras() { Tocar(150, 750); }
+	static void Tienda(string sala) { Juego.Tocar(100, 170); Juego.Elegir(sala); }
+	static void Atras() { Juego.Tocar(150, 750); }
 
 	[Fact]
 	public void TiendaCompraConOroNivelYBilletes()
 	{
-		Menu(("oroDragon", 100));
+		Juego.Menu(("oroDragon", 100));
 		Tienda("Food");
-		Pulsar("Apple");
+		Juego.Elegir("Apple");
 		Assert.Equal(95, PlayerPrefs.GetInt("oroDragon"));
 		Assert.Equal(1, PlayerPrefs.GetInt("CompradosCodigo10"));
 		Assert.NotNull(Juego.Dibujado("  Apple - 1"));
 		Atras();
-		Pulsar("Accessories");
-		Pulsar("Eyes");
+		Juego.Elegir("Accessories");
+		Juego.Elegir("Eyes");
 		Assert.Null(Juego.Dibujado("Scales (Body)"));
-		Pulsar("Blue Eyes (Eyes)");
+		Juego.Elegir("Blue Eyes (Eyes)");
 		Assert.Equal(10, Ventanas.ventanaActual);
-		Pulsar("Buy Item");
+		Juego.Elegir("Buy Item");
 		Assert.Equal(45, PlayerPrefs.GetInt("oroDragon"));
 		Assert.Equal(1, PlayerPrefs.GetInt("CompradosCodigo00"));
 		Assert.Equal(2, Ventanas.ventanaActual);
 		Assert.Null(Juego.Dibujado("Blue Eyes (Eyes)"));
 
-		Menu(("oroDragon", 500), ("nivelDragon", 1));
+		Juego.Menu(("oroDragon", 500), ("nivelDragon", 1));
 		Tienda("Accessories");
-		Pulsar("Head");
-		Pulsar("Goddess Shadow (Head)");
+		Juego.Elegir("Head");
+		Juego.Elegir("Goddess Shadow (Head)");
 		Assert.NotNull(Juego.Dibujado("    Nivel Requerido: 2"));
-		Pulsar("Buy Item");
+		Juego.Elegir("Buy Item");
 		Assert.Equal(10, Ventanas.ventanaActual);
 		Assert.Equal(0, PlayerPrefs.GetInt("CompradosCodigo02"));
 
-		Menu(("oroDragon", 500), ("nivelDragon", 2));
+		Juego.Menu(("oroDragon", 500), ("nivelDragon", 2));
 		Tienda("Accessories");
-		Pulsar("Head");
-		Pulsar("Goddess Shadow (Head)");
-		Pulsar("Buy Item");
+		Juego.Elegir("Head");
+		Juego.Elegir("Goddess Shadow (Head)");
+		Juego.Elegir("Buy Item");
 		Assert.Equal(4, Ventanas.ventanaActual);
 		Assert.Equal(500, PlayerPrefs.GetInt("oroDragon"));
 	}
@@ -61,10 +53,10 @@ public class VentanasTests
 	[Fact]
 	public void ElObjetoDeExperienciaSumaCienYNoSeGuarda()
 	{
-		Menu(("oroDragon", 100), ("felicidadDragon", 50));
+		Juego.Menu(("oroDragon", 100), ("felicidadDragon", 50));
 		Tienda("Skills");
-		Pulsar("+100 Experience");
-		Pulsar("Buy Item");
+		Juego.Elegir("+100 Experience");
+		Juego.Elegir("Buy Item");
 		Assert.Equal(0, PlayerPrefs.GetInt("oroDragon"));
 		Assert.Equal(0, PlayerPrefs.GetInt("CompradosCodigo50"));
 		Assert.Equal(1, PlayerPrefs.GetInt("nivelDragon"));
@@ -73,11 +65,11 @@ public class VentanasTests
 	[Fact]
 	public void EquiparAlasDeHieloCambiaElFuegoYSoloUnasAlas()
 	{
-		Menu(("CompradosCodigo05", 1), ("CompradosCodigo06", 1), ("EquipadoObjetos06", 1));
+		Juego.Menu(("CompradosCodigo05", 1), ("CompradosCodigo06", 1), ("EquipadoObjetos06", 1));
 		Assert.NotNull(GameObject.Find("Fire Wings"));
-		Tocar(100, 240);
-		Pulsar("Wings");
-		Pulsar("Frozen Wings");
+		Juego.Tocar(100, 240);
+		Juego.Elegir("Wings");
+		Juego.Elegir("Frozen Wings");
 		Motor.Fotogramas(1);
 		Assert.Equal(1, PlayerPrefs.GetInt("EquipadoObjetos05"));
 		Assert.Equal(0, PlayerPrefs.GetInt("EquipadoObjetos06"));
@@ -90,15 +82,15 @@ public class VentanasTests
 	[Fact]
 	public void UnJuegoDeLaSala2PideCincoDeEnergia()
 	{
-		Menu(("energiaDragon", 4));
-		Tocar(400, 180);
-		Tocar(400, 180);
-		Tocar(100, 240);
-		Pulsar("Penaltis");
+		Juego.Menu(("energiaDragon", 4));
+		Juego.Tocar(400, 180);
+		Juego.Tocar(400, 180);
+		Juego.Tocar(100, 240);
+		Juego.Elegir("Penaltis");
 		Motor.Fotogramas(5);
 		Assert.Equal("MenuPrincipal", Application.loadedLevelName);
 		PlayerPrefs.SetInt("energiaDragon", 5);
-		Pulsar("Penaltis");
+		Juego.Elegir("Penaltis");
 		Motor.Fotogramas(5);
 		Assert.Equal("Penaltis", Application.loadedLevelName);
 	}
@@ -106,15 +98,15 @@ public class VentanasTests
 	[Fact]
 	public void LaPiedraReviveAlDragonMuertoPorCienCadaMuerte()
 	{
-		Menu(("YaSeHaMuerto", 1), ("vecesMuerto", 2), ("oroDragon", 150));
+		Juego.Menu(("YaSeHaMuerto", 1), ("vecesMuerto", 2), ("oroDragon", 150));
 		Assert.Equal(9, Ventanas.ventanaActual);
 		Assert.DoesNotContain(GUI.Dibujado, e => e.Rect.HasValue && e.Rect.Value.x == 515);
-		Pulsar("PiedraRenacer");
+		Juego.Elegir("PiedraRenacer");
 		Assert.Equal(4, Ventanas.ventanaActual);
 		Assert.Equal(150, PlayerPrefs.GetInt("oroDragon"));
 
-		Menu(("YaSeHaMuerto", 1), ("vecesMuerto", 2), ("oroDragon", 250), ("energiaDragon", 50));
-		Pulsar("PiedraRenacer");
+		Juego.Menu(("YaSeHaMuerto", 1), ("vecesMuerto", 2), ("oroDragon", 250), ("energiaDragon", 50));
+		Juego.Elegir("PiedraRenacer");
 		Assert.Equal(0, Ventanas.ventanaActual);
 		Assert.Equal(50, PlayerPrefs.GetInt("oroDragon"));
 		Assert.Equal(0, PlayerPrefs.GetInt("YaSeHaMuerto"));
@@ -125,60 +117,60 @@ public class VentanasTests
 	[Fact]
 	public void SeguirEnFacebookYTwitterDaOroUnaSolaVez()
 	{
-		Menu();
+		Juego.Menu();
 		Tienda("Friends");
-		Pulsar("Facebook");
+		Juego.Elegir("Facebook");
 		Assert.Equal(13, Ventanas.ventanaActual);
-		Pulsar("Follow");
-		Pulsar("Follow");
+		Juego.Elegir("Follow");
+		Juego.Elegir("Follow");
 		Assert.Equal(100, PlayerPrefs.GetInt("oroDragon"));
 		Assert.Equal(new[] { "OpenURL https://www.facebook.com/mascotadragon", "OpenURL https://www.facebook.com/mascotadragon" }, Motor.Informes);
-		Pulsar("Cancel");
-		Pulsar("Twitter");
-		Pulsar("Follow");
+		Juego.Elegir("Cancel");
+		Juego.Elegir("Twitter");
+		Juego.Elegir("Follow");
 		Assert.Equal(200, PlayerPrefs.GetInt("oroDragon"));
 	}
 
 	[Fact]
 	public void AtrasSigueElHistorialYLaXCierra()
 	{
-		Menu();
+		Juego.Menu();
 		Tienda("Accessories");
-		Pulsar("Eyes");
+		Juego.Elegir("Eyes");
 		Atras();
 		Assert.NotNull(Juego.Dibujado("Eyes"));
 		Atras();
 		Assert.NotNull(Juego.Dibujado("Food"));
 		Assert.Equal(-1, Ventanas.ventanaTiendaActual);
-		Tocar(550, 236);
+		Juego.Tocar(550, 236);
 		Assert.Equal(0, Ventanas.ventanaActual);
 	}
 
 	[Fact]
 	public void VentanasDeNivelEnlacesTextoYBloqueo()
 	{
-		Menu(("nivelDragon", 1), ("experienciaDragon", 30));
+		Juego.Menu(("nivelDragon", 1), ("experienciaDragon", 30));
 		Ventanas.ventanaActual = 11;
 		Motor.Fotogramas(1);
 		Assert.NotNull(Juego.Dibujado("  Scales "));
 		Assert.NotNull(Juego.Dibujado("  Fire Wings"));
 		Ventanas.ventanaActual = 14;
 		Motor.Fotogramas(1);
-		Pulsar("Rate It!");
+		Juego.Elegir("Rate It!");
 		Ventanas.ventanaActual = 15;
 		Motor.Fotogramas(1);
-		Pulsar("Upgrade");
+		Juego.Elegir("Upgrade");
 		Assert.Equal(2, Motor.Informes.Count(l => l.StartsWith("OpenURL https://play.google.com/")));
 		Ventanas.ventanaActual = 19;
 		Motor.Fotogramas(1);
-		Tocar(550, 236);
+		Juego.Tocar(550, 236);
 		Assert.Equal(19, Ventanas.ventanaActual);
 	}
 
 	[Fact]
 	public void LosRegalosRecibidosSeMuestranUnaVez()
 	{
-		Menu(("regalosRealizados", "CompradosCodigo03-2|oroDragon-50"));
+		Juego.Menu(("regalosRealizados", "CompradosCodigo03-2|oroDragon-50"));
 		Assert.Equal(16, Ventanas.ventanaActual);
 		Assert.NotNull(Juego.Dibujado("  Long Horns "));
 		Assert.NotNull(Juego.Dibujado("  Oro Dragon"));
@@ -189,25 +181,25 @@ public class VentanasTests
 	[Fact]
 	public void ComprarMonedasSinPagarNoSumaYPagandoSi()
 	{
-		Menu();
-		Tocar(50, 390);
+		Juego.Menu();
+		Juego.Tocar(50, 390);
 		Assert.Equal(20, Ventanas.ventanaActual);
-		Pulsar("DineroOro");
+		Juego.Elegir("DineroOro");
 		Assert.Equal(7, Ventanas.ventanaActual);
-		Pulsar("DineroOro");
+		Juego.Elegir("DineroOro");
 		Assert.Equal("The purchase was not completed.", VoxelBusters.NativePlugins.VentanasInterfaz.estadoDeLaCompra);
 		Assert.Equal(0, PlayerPrefs.GetInt("oroDragon"));
 		VoxelBusters.NativePlugins.Billing.PagarSiguiente();
-		Pulsar("DineroOro");
+		Juego.Elegir("DineroOro");
 		Assert.Equal(300, PlayerPrefs.GetInt("oroDragon"));
 		Assert.Equal(300, PlayerPrefs.GetInt("OroComprado"));
 
 		Atras();
 		Assert.Equal(20, Ventanas.ventanaActual);
-		Pulsar("DineroBilletes");
+		Juego.Elegir("DineroBilletes");
 		Assert.Equal(8, Ventanas.ventanaActual);
 		VoxelBusters.NativePlugins.Billing.PagarSiguiente();
-		Pulsar("DineroBilletes");
+		Juego.Elegir("DineroBilletes");
 		Assert.Equal(100, PlayerPrefs.GetInt("dineroDragon"));
 		Assert.Equal(100, PlayerPrefs.GetInt("BilletesComprados"));
 	}
@@ -216,10 +208,10 @@ public class VentanasTests
 	public void ComentarGuardaElPrimerIntentoYPideDiezDiasDespues()
 	{
 		string ahora = DateTime.Now.ToString("yyMMddHH");
-		Menu();
+		Juego.Menu();
 		Assert.Equal(ahora, PlayerPrefs.GetString("FechaIntentoComentar"));
 		Assert.Equal(0, Ventanas.ventanaActual);
-		Menu(("FechaIntentoComentar", "" + (int.Parse(ahora) - 1000)));
+		Juego.Menu(("FechaIntentoComentar", "" + (int.Parse(ahora) - 1000)));
 		Assert.Equal(14, Ventanas.ventanaActual);
 		Assert.Equal(ahora, PlayerPrefs.GetString("FechaIntentoComentar"));
 	}
@@ -242,7 +234,7 @@ public class VentanasTests
 		StringWriter salida = new StringWriter();
 		TextWriter antes = Console.Out;
 		Console.SetOut(salida);
-		try { Menu(); }
+		try { Juego.Menu(); }
 		finally { Console.SetOut(antes); }
 		Assert.Contains("HandleAdOpened event received", salida.ToString());
 		Assert.Contains("HandleAdClosed event received", salida.ToString());
