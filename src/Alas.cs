@@ -21,7 +21,7 @@ public class Alas : MonoBehaviour {
 	public static int estadoActual=0; //el estado actual se inicializa en 0
 	
 	/// <summary>
-	/// The order matters: values are stored as ints and compared against Dragon.estados casts
+	/// The order matters: values are stored as ints and compared against Dragon.estado casts
 	/// elsewhere.
 	/// </summary>
 	public enum estado
