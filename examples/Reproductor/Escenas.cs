@@ -51,13 +51,6 @@ public static class Escenas
 		return c;
 	}
 
-	static GameObject Plantilla(string nombre, Transform padre = null)
-	{
-		GameObject o = Motor.Plantilla(nombre);
-		if (padre != null) o.transform.parent = padre;
-		return o;
-	}
-
 	static void Camara() { Objeto("Main Camera", 0, 0, -10).AddComponent<Camera>(); }
 
 	static void SeleccionarIdioma()
@@ -95,8 +88,8 @@ public static class Escenas
 		Dragon dragon = d.AddComponent<Dragon>();
 		dragon.animacionDragon = Clips(31);
 		dragon.animacionDragon[(int)Dragon.estado.fuego].length = 6;
-		dragon.objetosFuegos = new[] { Plantilla("Fuego"), Plantilla("FuegoHielo"), Plantilla("FuegoSombrio") };
-		dragon.objetoLluvia = Plantilla("Lluvia");
+		dragon.objetosFuegos = new[] { Motor.Plantilla("Fuego"), Motor.Plantilla("FuegoHielo"), Motor.Plantilla("FuegoSombrio") };
+		dragon.objetoLluvia = Motor.Plantilla("Lluvia");
 		Objeto("cabeza", 0, 1, 0).transform.parent = d.transform;
 		GameObject alas = Objeto("Alas");
 		alas.transform.parent = d.transform;
@@ -124,8 +117,8 @@ public static class Escenas
 		b.AddComponent<Animation>();
 		DragonBebe bebe = b.AddComponent<DragonBebe>();
 		bebe.animacionDragon = Clips(31);
-		bebe.objetosFuegos = new[] { Plantilla("FuegoBebe"), Plantilla("FuegoBebeHielo") };
-		bebe.objetoLluvia = Plantilla("LluviaBebe");
+		bebe.objetosFuegos = new[] { Motor.Plantilla("FuegoBebe"), Motor.Plantilla("FuegoBebeHielo") };
+		bebe.objetoLluvia = Motor.Plantilla("LluviaBebe");
 		GameObject alas = Objeto("AlasBebe");
 		alas.transform.parent = b.transform;
 		alas.AddComponent<Animation>();
@@ -209,7 +202,7 @@ public static class Escenas
 		string[] nombres = { "Manzana", "Pastel", "Pescado" };
 		for (int i = 0; i < comidas.Length; i++)
 		{
-			comidas[i] = Plantilla(nombres[i]);
+			comidas[i] = Motor.Plantilla(nombres[i]);
 			comidas[i].AddComponent<Rigidbody>().useGravity = false;
 			comidas[i].AddComponent<ObjetoCaer>();
 		}
@@ -237,7 +230,7 @@ public static class Escenas
 		Camara();
 		ArbitroControlPenaltis a = Objeto("ArbitroControl").AddComponent<ArbitroControlPenaltis>();
 		a.estiloPuntuacion = Estilo("Puntuacion"); a.estiloEnBlanco = Estilo("EnBlanco");
-		a.balon = Plantilla("Balon");
+		a.balon = Motor.Plantilla("Balon");
 		BalonPenalti(a.balon);
 		BalonPenalti(Objeto("Balon"));
 		BoxCollider porteria = Caja(Objeto("Porteria", 0, 1, 25), 1, true);
@@ -249,7 +242,7 @@ public static class Escenas
 		Camara();
 		ArbitroControlBasket a = Objeto("ArbitroControl").AddComponent<ArbitroControlBasket>();
 		a.estiloPuntuacion = Estilo("Puntuacion"); a.estiloEnBlanco = Estilo("EnBlanco");
-		GameObject efecto = Plantilla("EfectoCanasta");
+		GameObject efecto = Motor.Plantilla("EfectoCanasta");
 		for (int i = 1; i <= 3; i++)
 		{
 			GameObject b = Objeto("Balon" + i, i - 2, -1.5f, 3);

@@ -74,10 +74,7 @@ namespace UnityEngine
 
 		public void SendMessage(string metodo)
 		{
-			bool recibido = false;
-			foreach (MonoBehaviour m in componentes.OfType<MonoBehaviour>().ToList())
-				recibido |= Motor.Llamar(m, metodo);
-			if (!recibido) Debug.LogError("SendMessage " + metodo + " has no receiver!");
+			if (!Motor.Enviar(this, metodo)) Debug.LogError("SendMessage " + metodo + " has no receiver!");
 		}
 	}
 
@@ -98,7 +95,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal readonly List<IEnumerator> corrutinas = new List<IEnumerator>();
+		internal List<IEnumerator> corrutinas = new List<IEnumerator>();
 
 		public static void print(object mensaje) { Debug.Log(mensaje); }
 
