@@ -47,8 +47,8 @@ public class DragonJuegos : MonoBehaviour
 		
 		if(estadoActual == (int)estado.Quieto1)
 		{
-			// The wings are set to static before and after Play, so they stay still in both
-			// states.
+			// The wings are set to iddleDesplegadas before and after Play, so they stay unfolded
+			// in both states.
 			Alas.estadoActual = (int)Alas.estado.iddleDesplegadas;
 			GetComponent<Animation>().Play("animacionQuieto");
 			GetComponent<Animation>().wrapMode = WrapMode.ClampForever;

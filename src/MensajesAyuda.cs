@@ -64,10 +64,9 @@ public class MensajesAyuda : MonoBehaviour {
 			}
 		}
 		
-		// Alpha can overshoot past 1 or fall below 0 by one frame's step. That overshoot is what
-		// marks the end of a fade, so the direction flips only then, and only after
-		// tiempoMensajeTotal seconds.
-		if(transparenciaActual<=0 || transparenciaActual>1){
+		// A fade ends when alpha reaches 1 or falls to 0, so the direction flips only then, and
+		// only after tiempoMensajeTotal seconds.
+		if(transparenciaActual<=0 || transparenciaActual>=1){
 			if(tiempoMensaje>tiempoMensajeTotal){
 				transparencia=!transparencia;
 				tiempoMensaje=0;

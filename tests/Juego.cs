@@ -27,7 +27,6 @@ public static class Juego
 		ControladorTouchBasket.balonCogido = false;
 		ControladorTouchBasket.balonCogidoActual = string.Empty;
 		Motor.Informes.Clear();
-		Motor.Errores.Clear();
 		Motor.CargarEscena(escena);
 	}
 

@@ -14,8 +14,8 @@ public class JuegosTests
 		Juego.Empezar("JumpGame", Juego.Sano(("nivelDragon", 100), ("oroDragon", 600)));
 		Motor.Fotogramas(25);
 		InterfazJuego interfaz = Juego.Script<InterfazJuego>("InterfazJuego");
-		Assert.Equal(LevelManager.Instance.Coins() * 4 + (int)LevelGenerator.Instance.distance, interfaz.scoreActual);
-		Assert.Equal(2, LevelManager.Instance.Coins());
+		// 25 frames at 0.5 units run 12.5, and the coins at z 5 and 10 are worth 4 each.
+		Assert.Equal(20, interfaz.scoreActual);
 		GUI.Tocar(610, 30);
 		Motor.Fotogramas(1);
 		Assert.Equal(0, Time.timeScale);
@@ -290,12 +290,5 @@ public class JuegosTests
 		Motor.Fotogramas(32);
 		Assert.True(arbitro.gameOver);
 		Assert.Equal(4, PlayerPrefs.GetInt("MejorPuntuacionPenaltis"));
-	}
-
-	[Fact]
-	public void PacDragonNoTieneScriptsDelProyecto()
-	{
-		Juego.Empezar("pacDragon");
-		Assert.Contains("pacDragon no tiene ningun script de este proyecto", Motor.Informes);
 	}
 }

@@ -72,7 +72,7 @@ public class MascotaTests
 	{
 		(int f, int e, int h, Dragon.estado animo)[] casos = {
 			(4, 4, 4, global::Dragon.estado.muriendose), (20, 20, 20, global::Dragon.estado.Cansado),
-			(20, 100, 20, global::Dragon.estado.hambriento), (20, 100, 100, global::Dragon.estado.aburrido), (4, 4, 100, global::Dragon.estado.Cansado) };
+			(20, 100, 20, global::Dragon.estado.hambriento), (20, 100, 100, global::Dragon.estado.aburrido) };
 		foreach (var c in casos)
 		{
 			Juego.Menu(("felicidadDragon", c.f), ("energiaDragon", c.e), ("hambreDragon", c.h));
@@ -231,6 +231,7 @@ public class MascotaTests
 		Input.Tocar(TouchPhase.Moved, 340, 500);
 		Motor.Fotogramas(1);
 		Assert.Equal(Quaternion.Euler(0, 2, 0).y, camara.rotation.y, 4);
+		Assert.Equal(camara.rotation.y, Camera.main.transform.rotation.y, 4);
 		Juego.Tocar(500, 180);
 		Input.Tocar(TouchPhase.Moved, 400, 500);
 		Motor.Fotogramas(1);

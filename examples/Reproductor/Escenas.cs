@@ -51,7 +51,7 @@ public static class Escenas
 		return c;
 	}
 
-	static void Camara() { Objeto("Main Camera", 0, 0, -10).AddComponent<Camera>(); }
+	static Camera Camara() { return Objeto("Main Camera", 0, 0, -10).AddComponent<Camera>(); }
 
 	static void SeleccionarIdioma()
 	{
@@ -77,8 +77,8 @@ public static class Escenas
 	// What the pet's scenes share: the catalogue, the windows, the help messages and the dragon.
 	static void Mascota()
 	{
-		Camara();
-		Objeto("CamaraGiratoria").AddComponent<CamaraGiratoria>();
+		// The camera turns with its rig.
+		Camara().transform.parent = Objeto("CamaraGiratoria").AddComponent<CamaraGiratoria>().transform;
 		Objeto("InterfazPrincipal").AddComponent<InterfazPrincipal>();
 		Objeto("ObjetosEquipados").AddComponent<ObjetosEquipados>();
 

@@ -7,8 +7,7 @@ namespace com.soomla.unity
 	public class VirtualCurrencyPack
 	{
 		public string ItemId;
-		public int CurrencyAmount;
-		public VirtualCurrencyPack(string itemId, int cantidad) { ItemId = itemId; CurrencyAmount = cantidad; }
+		public VirtualCurrencyPack(string itemId, int cantidad) { ItemId = itemId; }
 	}
 
 	public interface IStoreAssets
@@ -18,8 +17,7 @@ namespace com.soomla.unity
 
 	public static class StoreController
 	{
-		static IStoreAssets tienda;
-		public static void Initialize(IStoreAssets assets) { tienda = assets; }
+		public static void Initialize(IStoreAssets assets) { }
 		public static void StoreOpening() { }
 	}
 

@@ -103,12 +103,10 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
-		internal Vector3 Min { get { return Centro - Medio; } }
-		internal Vector3 Max { get { return Centro + Medio; } }
-		Vector3 Centro { get { return transform.position + center; } }
+		internal Vector3 Min { get { return transform.position - Medio; } }
+		internal Vector3 Max { get { return transform.position + Medio; } }
 		Vector3 Medio { get { Vector3 s = Vector3.Scale(size, transform.localScale); return s * 0.5f; } }
 
 		public bool Raycast(Ray rayo, out RaycastHit golpe, float distancia)
@@ -141,12 +139,10 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1f;
 		public bool useGravity = true;
-		public bool isKinematic;
 		internal bool dormido;
 
-		public void AddForce(Vector3 f) { dormido = false; velocity = velocity + f * (Physics.PasoFuerza / mass); }
+		public void AddForce(Vector3 f) { dormido = false; velocity = velocity + f * Physics.PasoFuerza; }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 		public void AddRelativeForce(float x, float y, float z) { AddForce(transform.rotation * new Vector3(x, y, z)); }
 		public void Sleep() { dormido = true; velocity = Vector3.zero; }
@@ -175,7 +171,7 @@ namespace UnityEngine
 		{
 			float dt = Time.deltaTime;
 			List<Rigidbody> lista = cuerpos.ToList();
-			foreach (Rigidbody r in lista.Where(r => !r.dormido && !r.isKinematic))
+			foreach (Rigidbody r in lista.Where(r => !r.dormido))
 			{
 				if (r.useGravity) r.velocity = r.velocity + gravity * dt;
 				r.transform.position = r.transform.position + r.velocity * dt;

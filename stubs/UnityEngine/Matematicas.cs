@@ -97,7 +97,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random generador = new System.Random();
-		public static void InitState(int semilla) { generador = new System.Random(semilla); }
 		// The upper bound is excluded for ints, as in the engine.
 		public static int Range(int min, int max) { return max <= min ? min : generador.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)generador.NextDouble() * (max - min); }

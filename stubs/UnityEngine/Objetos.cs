@@ -40,7 +40,6 @@ namespace UnityEngine
 		internal bool esPlantilla;
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string nombre)
 		{
 			name = nombre;

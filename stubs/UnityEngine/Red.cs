@@ -26,13 +26,11 @@ namespace UnityEngine
 		public bool isDone { get { return hecho; } }
 		public string text { get; private set; } = string.Empty;
 		public string error { get; private set; }
-		public string url { get; }
 
 		public WWW(string url) : this(url, null) { }
 
 		public WWW(string url, WWWForm formulario)
 		{
-			this.url = url;
 			Interlocked.Increment(ref pendientes);
 			Task.Run(async () =>
 			{

@@ -175,11 +175,39 @@ public class VentanasInterfaz : Billing
                 }
             }
 
-            //Ventanas de compra de monedas, de Dragon Oro y de Dragon Billetes
-            if (ventanaActual == (int)ventanas.dineroBilletes || ventanaActual == (int)ventanas.dineroOro || ventanaActual == (int)ventanas.comprarCoins)
+            //Ventana de compra de monedas
+            if (ventanaActual == (int)ventanas.comprarCoins)
             {
                 if (doWindow0)
-                    windowRect0 = GUI.Window(0, windowRect0, ventanaActual == (int)ventanas.dineroOro ? ventanaDineroOro : ventanaActual == (int)ventanas.comprarCoins ? ventanaComprarCoins : ventanaDineroBilletes, string.Empty);
+                    windowRect0 = GUI.Window(0, windowRect0, ventanaComprarCoins, string.Empty);
+
+                GUI.BeginGroup(new Rect(0, 0, 340, 480));
+                GUI.EndGroup();
+
+                if (GUI.Button(new Rect(105, 721, 120, 70), "", estiloEnBlanco))
+                {
+                    ventanaAtras();
+                }
+            }
+            //Ventana de compra de Dragon Oro
+            if (ventanaActual == (int)ventanas.dineroOro)
+            {
+                if (doWindow0)
+                    windowRect0 = GUI.Window(0, windowRect0, ventanaDineroOro, string.Empty);
+
+                GUI.BeginGroup(new Rect(0, 0, 340, 480));
+                GUI.EndGroup();
+
+                if (GUI.Button(new Rect(105, 721, 120, 70), "", estiloEnBlanco))
+                {
+                    ventanaAtras();
+                }
+            }
+            //Ventana de compra de Dragon Billetes
+            if (ventanaActual == (int)ventanas.dineroBilletes)
+            {
+                if (doWindow0)
+                    windowRect0 = GUI.Window(0, windowRect0, ventanaDineroBilletes, string.Empty);
 
                 GUI.BeginGroup(new Rect(0, 0, 340, 480));
                 GUI.EndGroup();
