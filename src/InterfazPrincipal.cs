@@ -104,6 +104,8 @@ public class InterfazPrincipal : MonoBehaviour {
 				fechaCaducidad[i][j] = (int)o[7];
 				texturasObjetos[i][j] = new Texture2D(100, 100) { name = objetosSala[i][j] };
 				compradosObjetos[i][j] = PlayerPrefs.GetInt("CompradosCodigo" + i + "" + j);
+				//Las entradas de amigos (sala 6: 0, 7 y 8) no se compran, se tienen desde el principio.
+				if (i == 6 && (j == 0 || j >= 7)) compradosObjetos[i][j] = 1;
 				equipadoObjetos[i][j] = PlayerPrefs.GetInt("EquipadoObjetos" + i + "" + j);
 			}
 		}

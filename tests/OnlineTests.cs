@@ -150,7 +150,7 @@ public class OnlineTests
 	{
 		using Servidor s = new Servidor();
 		s.Cambiar("Amigo", c => c.Datos = "nivelDragon|int|7-CompradosCodigo51|int|1-CompradosCodigo53|int|1-");
-		MenuConectado("Ignis", "clave", ("CompradosCodigo60", 1));
+		MenuConectado("Ignis", "clave");
 		ObjetosDeAmigos();
 		Assert.True(Juego.Pulsar("Dragon Friends"));
 		Motor.Fotogramas(1);
@@ -181,6 +181,22 @@ public class OnlineTests
 		Assert.Null(Juego.Dibujado("CorazonGris"));
 		Assert.Equal(1, Juego.Script<ControlOnline>("ControlOnline").numeroMeGusta);
 		Assert.Equal(new[] { "Ignis" }, s.Cuentas["Amigo"].MeGusta);
+	}
+
+	[Fact]
+	public void DragonAleatorioMuestraUnDragonGuardado()
+	{
+		using Servidor s = new Servidor();
+		s.Cambiar("Amigo", c => c.Datos = "nivelDragon|int|7-");
+		MenuConectado("Ignis", "clave");
+		ObjetosDeAmigos();
+		Assert.True(Juego.Pulsar("Random Dragon"));
+		Motor.EsperarPeticiones();
+		Motor.Fotogramas(6);
+		Motor.EsperarPeticiones();
+		Assert.Equal("DragonesAmigos", Application.loadedLevelName);
+		Assert.NotNull(Juego.Dibujado("Amigo"));
+		Assert.NotNull(Juego.Dibujado("7"));
 	}
 
 	[Fact]

@@ -84,7 +84,10 @@ public static class ServidorJuego
 				cambiado = true;
 				return "1";
 			case "verificarDatosAmigos.php":
-				return cuentas.TryGetValue(p("correoIS"), out cuenta) ? Campos(p("correoIS"), cuenta) : "0";
+				// This name asks for a dragon chosen at random among the stored ones.
+				string amigo = p("correoIS") == "AleatorioDelJuegoAleatorio1234" && cuentas.Count > 0
+					? cuentas.Keys.ElementAt(Random.Shared.Next(cuentas.Count)) : p("correoIS");
+				return cuentas.TryGetValue(amigo, out cuenta) ? Campos(amigo, cuenta) : "0";
 			case "verificarMeGusta.php":
 			case "colocarMeGustaAmigo.php":
 				if (!cuentas.TryGetValue(p("correoIS"), out cuenta)) return "0";
