@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// What the referees of the ball games share (object "ArbitroControl"): the points, the game over
+/// What the referees of the mini-games share (object "ArbitroControl"): the points, the game over
 /// and the best score, kept per scene as InterfazJuego keeps it, and shown in its manner.
 /// </summary>
 public class ArbitroControl : MonoBehaviour {
@@ -21,7 +21,7 @@ public class ArbitroControl : MonoBehaviour {
 		bestScore = PlayerPrefs.GetInt("MejorPuntuacion" + Application.loadedLevelName);
 	}
 
-	public void GameOver () {
+	public virtual void GameOver () {
 		if (gameOver) {
 			return;
 		}

@@ -28,6 +28,12 @@ public class ArbitroControlPenaltis : ArbitroControl {
 		puntos += golesSeguidos;
 	}
 
+	//Con el juego terminado, el ultimo balon deja de contarse.
+	public override void GameOver () {
+		base.GameOver();
+		GameObject.Find("Balon").GetComponent<ControladorTouch>().enabled = false;
+	}
+
 	protected override string Marcador () {
 		return "" + balonesDisponibles;
 	}

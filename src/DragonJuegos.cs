@@ -5,7 +5,7 @@ using VoxelBusters.NativePlugins;
 
 
 /// <summary>
-/// Mini-game dragon that idles and jumps. Another script sets estadoActual to saltar, and the
+/// Mini-game dragon that idles and jumps. ControladorSalto sets estadoActual to saltar, and the
 /// dragon goes back to idle when the jump clip ends.
 /// </summary>
 public class DragonJuegos : MonoBehaviour 

@@ -26,8 +26,7 @@ public class JuegosTests
 		Motor.Fotogramas(60);
 		Assert.True(BuildPlayTech.PlayerManager.Instance.crashed);
 		Motor.Fotogramas(5);
-		int puntos = PlayerPrefs.GetInt("MejorPuntuacionJumpGame");
-		Assert.InRange(puntos, 50, 53);
+		Assert.Equal(interfaz.scoreActual, PlayerPrefs.GetInt("MejorPuntuacionJumpGame"));
 		Assert.Equal(600 + (int)((interfaz.scoreActual / 50) * 1.5f), PlayerPrefs.GetInt("oroDragon"));
 		Assert.Equal(95, PlayerPrefs.GetInt("energiaDragon"));
 		Assert.Equal(96, PlayerPrefs.GetInt("hambreDragon"));
@@ -55,16 +54,19 @@ public class JuegosTests
 	}
 
 	[Fact]
-	public void ElDragonDelJuegoSaltaYVuelveAQuieto()
+	public void UnToqueSaltaElObstaculoYElDragonVuelveAQuieto()
 	{
 		Juego.Empezar("JumpGame");
-		Motor.Fotogramas(2);
+		Motor.Fotogramas(76);
 		DragonJuegos d = Juego.Script<DragonJuegos>("DragonJuegos");
 		Assert.Equal("animacionQuieto", d.GetComponent<Animation>().Actual);
-		d.estadoActual = (int)DragonJuegos.estado.saltar;
+		Toque(TouchPhase.Began, 320, 480);
 		Motor.Fotogramas(1);
 		Assert.Equal("animacionSaltar", d.GetComponent<Animation>().Actual);
-		Motor.Fotogramas(21);
+		Motor.Fotogramas(10);
+		Assert.True(LevelGenerator.Instance.distance > 41);
+		Assert.False(BuildPlayTech.PlayerManager.Instance.crashed);
+		Motor.Fotogramas(10);
 		Assert.Equal((int)DragonJuegos.estado.Quieto1, d.estadoActual);
 		Assert.Equal("animacionQuieto", d.GetComponent<Animation>().Actual);
 	}
@@ -142,6 +144,7 @@ public class JuegosTests
 	{
 		Juego.Empezar("CaidaLibre");
 		Motor.Fotogramas(205);
+		Assert.NotNull(Juego.Dibujado("" + Juego.Script<GameControl>("ArbitroControl").scoreActual));
 		GameObject comida = new[] { "Manzana", "Pastel", "Pescado" }.Select(GameObject.Find).First(o => o != null);
 		float y = comida.transform.position.y;
 		Motor.Fotogramas(20);
@@ -154,7 +157,7 @@ public class JuegosTests
 	static Vector2 Pantalla(Transform t) { return new Vector2(320 + t.position.x / Camera.Unidad, 480 + t.position.y / Camera.Unidad); }
 
 	[Fact]
-	public void BaloncestoCogerLanzarYEncestar()
+	public void BaloncestoCogerLanzarEncestarYVuelve()
 	{
 		Juego.Empezar("Baloncesto");
 		ArbitroControlBasket arbitro = Juego.Script<ArbitroControlBasket>("ArbitroControl");
@@ -181,22 +184,28 @@ public class JuegosTests
 		Assert.Equal(5f, cuerpo.velocity.z, 2);
 		Assert.Equal(10 * Physics.PasoFuerza, cuerpo.velocity.x, 2);
 		Assert.False(ControladorTouchBasket.balonCogido);
+		Assert.Equal(Vector3.zero, GameObject.Find("Balon2").GetComponent<Rigidbody>().velocity);
 
 		Animation aro = GameObject.Find("Hoop").GetComponent<Animation>();
 		arbitro.canastasSeguidas = 4;
 		float tiempo = arbitro.tiempo;
-		balon.position = GameObject.Find("CanastaCorrecta").transform.position;
-		Motor.Fotogramas(1);
+		Motor.Fotogramas(20);
 		Assert.Equal(1, arbitro.puntos);
 		Assert.Equal(0, arbitro.canastasSeguidas);
-		Assert.Equal(tiempo + 5 - Motor.Paso, arbitro.tiempo, 3);
+		Assert.Equal(tiempo + 5 - 20 * Motor.Paso, arbitro.tiempo, 3);
 		Assert.True(aro.isPlaying);
 		Assert.NotNull(GameObject.Find("EfectoCanasta(Clone)"));
-		balon.position = new Vector3(0, 20, 0);
-		Motor.Fotogramas(1);
-		balon.position = GameObject.Find("CanastaCorrecta").transform.position;
-		Motor.Fotogramas(1);
+
+		// It bounces, rolls back to where a touch takes it, and scores again.
+		Motor.Fotogramas(200);
+		Assert.InRange(balon.position.z, 3.7f, 4.8f);
 		Assert.Equal(1, arbitro.puntos);
+		p = Pantalla(balon);
+		Toque(TouchPhase.Began, p.x, p.y);
+		Toque(TouchPhase.Moved, p.x, p.y + 80);
+		Toque(TouchPhase.Ended, p.x, p.y + 80);
+		Motor.Fotogramas(20);
+		Assert.Equal(2, arbitro.puntos);
 	}
 
 	[Fact]
@@ -290,5 +299,7 @@ public class JuegosTests
 		Motor.Fotogramas(32);
 		Assert.True(arbitro.gameOver);
 		Assert.Equal(4, PlayerPrefs.GetInt("MejorPuntuacionPenaltis"));
+		Motor.Fotogramas(5);
+		Assert.Equal(0, arbitro.balonesDisponibles);
 	}
 }

@@ -185,6 +185,7 @@ public static class Escenas
 		{
 			DragonJuegos dj = d.AddComponent<DragonJuegos>();
 			dj.animacionDragon = Clips(2); dj.animacionesAlas = Clips(2);
+			d.AddComponent<ControladorSalto>();
 		}
 		else
 		{
@@ -197,7 +198,8 @@ public static class Escenas
 	static void Comida(bool caidaLibre)
 	{
 		Camara();
-		Objeto("ArbitroControl").AddComponent<GameControl>();
+		GameControl a = Objeto("ArbitroControl").AddComponent<GameControl>();
+		a.estiloPuntuacion = Estilo("Puntuacion"); a.estiloEnBlanco = Estilo("EnBlanco");
 		GameObject[] comidas = new GameObject[3];
 		string[] nombres = { "Manzana", "Pastel", "Pescado" };
 		for (int i = 0; i < comidas.Length; i++)
@@ -245,7 +247,8 @@ public static class Escenas
 		GameObject efecto = Motor.Plantilla("EfectoCanasta");
 		for (int i = 1; i <= 3; i++)
 		{
-			GameObject b = Objeto("Balon" + i, i - 2, -1.5f, 3);
+			// Just above the floor, where a touch can take them (ControladorTouchBasket: z above 3.7, up to 4.8).
+			GameObject b = Objeto("Balon" + i, i - 2, -1.45f, 4.4f);
 			Caja(b, 0.5f);
 			b.AddComponent<Rigidbody>().useGravity = false;
 			b.AddComponent<AudioSource>();
@@ -264,8 +267,9 @@ public static class Escenas
 		Caja(Objeto("ControladorSeguidos", 0, 1.5f, 9), 2, true);
 		Caja(Objeto("ReiniciarColBalon", 0, 1.5f, 6), 2, true);
 		Caja(Objeto("ReiniciarBalon", 0, 0, 12), 4, true);
-		BoxCollider suelo = Caja(Objeto("ColBarrSueloFinal", 0, -6, 5), 1);
-		suelo.size = new Vector3(20, 1, 20);
+		// The floor under the hoop, where a ball bounces and rolls back, and the barrier at its near end.
+		Caja(Objeto("Plane042", 0, -2.25f, 9), 1).size = new Vector3(40, 1, 10);
+		Caja(Objeto("ColBarrSueloFinal", 0, -1.625f, 4), 1).size = new Vector3(40, 0.25f, 0.2f);
 		Objeto("Sonido5Seguidos");
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the runner kit (not the real kit): the run moves forward while it lasts, coins
-// count the pick-ups it meets, and a hit on an obstacle crashes it. On a crash the kit sends
+// count the pick-ups it meets, a tap is a jump that lifts the runner over what lies on the ground
+// for a moment, and a hit on an obstacle crashes it. On a crash the kit sends
 // GameOver to the scene's scripts, as the end of a run does.
 using UnityEngine;
 
@@ -9,8 +10,16 @@ namespace BuildPlayTech
 	{
 		public static PlayerManager Instance;
 		public bool crashed;
+		/// <summary>Seconds left in the air.</summary>
+		public float enElAire;
 
 		void Awake() { Instance = this; }
+
+		void Update()
+		{
+			foreach (Touch t in Input.touches) if (t.phase == TouchPhase.Began && !crashed && enElAire <= 0) enElAire = 1f;
+			if (enElAire > 0) enElAire -= Time.deltaTime;
+		}
 
 		void OnTriggerEnter(Collider otro)
 		{
@@ -50,6 +59,7 @@ public class LevelGenerator : MonoBehaviour
 		if (BuildPlayTech.PlayerManager.Instance != null && BuildPlayTech.PlayerManager.Instance.crashed) return;
 		distance += speed * Time.deltaTime;
 		// The runner moves with the run, so it meets what lies ahead.
-		if (BuildPlayTech.PlayerManager.Instance != null) BuildPlayTech.PlayerManager.Instance.transform.position = new Vector3(0, 0, distance);
+		BuildPlayTech.PlayerManager jugador = BuildPlayTech.PlayerManager.Instance;
+		if (jugador != null) jugador.transform.position = new Vector3(0, jugador.enElAire > 0 ? 2 : 0, distance);
 	}
 }

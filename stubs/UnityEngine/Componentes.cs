@@ -166,7 +166,8 @@ namespace UnityEngine
 			return hay;
 		}
 
-		// Moves the bodies, then raises the trigger and collision calls for the boxes that meet.
+		// Moves the bodies, then raises the trigger and collision calls for the boxes that meet; a
+		// body is kept out of a box that is no trigger.
 		internal static void Paso(IEnumerable<Rigidbody> cuerpos, IEnumerable<Collider> cajas)
 		{
 			float dt = Time.deltaTime;
@@ -189,12 +190,35 @@ namespace UnityEngine
 						if (nuevo) { Motor.Enviar(a.gameObject, "OnTriggerEnter", b); Motor.Enviar(b.gameObject, "OnTriggerEnter", a); }
 						continue;
 					}
+					Separar(a, b, nuevo);
 					string metodo = nuevo ? "OnCollisionEnter" : "OnCollisionStay";
 					ContactPoint[] punto = { new ContactPoint { point = a.transform.position } };
 					Motor.Enviar(a.gameObject, metodo, new Collision { collider = b, contacts = punto });
 					Motor.Enviar(b.gameObject, metodo, new Collision { collider = a, contacts = punto });
 				}
 			contactos = ahora;
+		}
+
+		static float[] Ejes(Vector3 v) { return new[] { v.x, v.y, v.z }; }
+
+		// A moving body goes back out of the box along the axis where it went in least; its speed into
+		// the box turns back when they meet (a bouncy floor) and stops while they stay in contact.
+		static void Separar(Collider a, Collider b, bool rebote)
+		{
+			Rigidbody r = a.GetComponent<Rigidbody>();
+			if (r.dormido) return;
+			float[] amin = Ejes(a.Min), amax = Ejes(a.Max), bmin = Ejes(b.Min), bmax = Ejes(b.Max), p = Ejes(r.transform.position), v = Ejes(r.velocity);
+			int eje = 0;
+			float dentro = float.MaxValue, lado = 1;
+			for (int i = 0; i < 3; i++)
+			{
+				float antes = amax[i] - bmin[i], despues = bmax[i] - amin[i];
+				if (Math.Min(antes, despues) < dentro) { dentro = Math.Min(antes, despues); eje = i; lado = antes < despues ? -1 : 1; }
+			}
+			p[eje] += lado * dentro;
+			if (v[eje] * lado < 0) v[eje] = rebote ? -v[eje] : 0;
+			r.transform.position = new Vector3(p[0], p[1], p[2]);
+			r.velocity = new Vector3(v[0], v[1], v[2]);
 		}
 	}
 
