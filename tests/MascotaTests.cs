@@ -221,6 +221,81 @@ public class MascotaTests
 		Assert.Contains("Quit", Motor.Informes);
 	}
 
+	// The selected item of the room, at the bottom, and the lamp beside it.
+	static void UsarObjeto() { Juego.Tocar(320, 880); }
+	static void Lampara() { Juego.Tocar(585, 875); }
+
+	[Fact]
+	public void DosManzanasCompradasSeComenYSubenElHambre()
+	{
+		Juego.Menu(("oroDragon", 100), ("hambreDragon", 50));
+		Juego.Tocar(100, 170);
+		Juego.Elegir("Food");
+		Juego.Elegir("Apple");
+		Juego.Elegir("Apple");
+		Juego.Tocar(550, 236);
+		Juego.Tocar(400, 180);
+		Assert.NotNull(Juego.Dibujado("2"));
+		foreach (int quedan in new[] { 1, 0 })
+		{
+			UsarObjeto();
+			Assert.Equal((int)global::Dragon.estado.abriendoBoca, Dragon.estadoActual);
+			Motor.Fotogramas(30);
+			Assert.True(Juego.Script<InterfazPrincipal>("InterfazPrincipal").rectaMoviendose);
+			Motor.Fotogramas(15);
+			Assert.Equal("masticando", Dragon.GetComponent<Animation>().Actual);
+			Assert.Equal(quedan, PlayerPrefs.GetInt("CompradosCodigo10"));
+			Assert.NotNull(Juego.Dibujado("" + quedan));
+		}
+		Assert.Equal(90, PlayerPrefs.GetInt("hambreDragon"));
+		Motor.Fotogramas(25);
+		UsarObjeto();
+		Assert.Equal((int)global::Dragon.estado.Quieto1, Dragon.estadoActual);
+		Assert.Equal(0, PlayerPrefs.GetInt("CompradosCodigo10"));
+	}
+
+	[Fact]
+	public void LaDuchaYLaMedicinaSubenSusBarrasYSeGastan()
+	{
+		Juego.Menu(("CompradosCodigo30", 1), ("felicidadDragon", 50), ("energiaDragon", 50), ("hambreDragon", 50));
+		for (int i = 0; i < 3; i++) Juego.Tocar(400, 180);
+		UsarObjeto();
+		Motor.Fotogramas(30);
+		Assert.Equal((int)global::Dragon.estado.duchandose, Dragon.estadoActual);
+		Assert.NotNull(GameObject.Find("DuchaAgua"));
+		Assert.NotNull(GameObject.Find("Espuma"));
+		Motor.Fotogramas(60);
+		Assert.Null(GameObject.Find("DuchaAgua"));
+		Assert.Equal((int)global::Dragon.estado.terminarDucha, Dragon.estadoActual);
+		Assert.Equal(new[] { 80, 80, 50, 0 }, new[] { "felicidadDragon", "energiaDragon", "hambreDragon", "CompradosCodigo30" }.Select(k => PlayerPrefs.GetInt(k)));
+
+		Juego.Menu(("CompradosCodigo40", 1), ("felicidadDragon", 40), ("energiaDragon", 40), ("hambreDragon", 40));
+		for (int i = 0; i < 3; i++) Juego.Tocar(200, 180);
+		UsarObjeto();
+		Motor.Fotogramas(50);
+		Assert.Equal(new[] { 90, 90, 90, 0 }, new[] { "felicidadDragon", "energiaDragon", "hambreDragon", "CompradosCodigo40" }.Select(k => PlayerPrefs.GetInt(k)));
+	}
+
+	[Fact]
+	public void LaLamparaDuermeAlDragonYRecargaSuEnergia()
+	{
+		Juego.Menu(("energiaDragon", 50));
+		Lampara();
+		Assert.Equal(1, PlayerPrefs.GetInt("estadoLampara"));
+		Motor.Fotogramas(25);
+		Assert.Equal((int)global::Dragon.estado.dormir, Dragon.estadoActual);
+		Assert.Equal((int)Alas.estado.desplegandose, Alas.estadoActual);
+		PlayerPrefs.SetInt("UltimoTiempoEnergia", Juego.Ahora() - 864);
+		Motor.Fotogramas(1);
+		Assert.Equal(58, PlayerPrefs.GetInt("energiaDragon"));
+		Lampara();
+		Assert.Equal(0, PlayerPrefs.GetInt("estadoLampara"));
+		Assert.Equal((int)global::Dragon.estado.despertar, Dragon.estadoActual);
+		Motor.Fotogramas(25);
+		Assert.Equal((int)global::Dragon.estado.Quieto1, Dragon.estadoActual);
+		Assert.Equal((int)Alas.estado.iddlePlegadas, Alas.estadoActual);
+	}
+
 	[Fact]
 	public void LaCamaraGiraAlArrastrarSinVentanaAbierta()
 	{

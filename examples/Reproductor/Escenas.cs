@@ -79,7 +79,13 @@ public static class Escenas
 	{
 		// The camera turns with its rig.
 		Camara().transform.parent = Objeto("CamaraGiratoria").AddComponent<CamaraGiratoria>().transform;
-		Objeto("InterfazPrincipal").AddComponent<InterfazPrincipal>();
+		InterfazPrincipal interfaz = Objeto("InterfazPrincipal").AddComponent<InterfazPrincipal>();
+		interfaz.estiloEnBlanco = Estilo("EnBlanco");
+		// What an item puts in the room: the food or medicine starts in front of the camera, the shower above the dragon.
+		interfaz.objetoComer = Motor.Plantilla("ObjetoComer");
+		interfaz.objetoComer.transform.position = new Vector3(0, -1, -5);
+		interfaz.objetosDucha = new[] { Motor.Plantilla("DuchaAgua"), Motor.Plantilla("Burbujas"), Motor.Plantilla("Espuma") };
+		foreach (GameObject o in interfaz.objetosDucha) o.transform.position = new Vector3(0, 3, 0);
 		Objeto("ObjetosEquipados").AddComponent<ObjetosEquipados>();
 
 		GameObject d = Objeto("Dragon");
