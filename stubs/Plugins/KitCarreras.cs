@@ -56,10 +56,10 @@ public class LevelGenerator : MonoBehaviour
 
 	void Update()
 	{
-		if (BuildPlayTech.PlayerManager.Instance != null && BuildPlayTech.PlayerManager.Instance.crashed) return;
+		BuildPlayTech.PlayerManager jugador = BuildPlayTech.PlayerManager.Instance;
+		if (jugador != null && jugador.crashed) return;
 		distance += speed * Time.deltaTime;
 		// The runner moves with the run, so it meets what lies ahead.
-		BuildPlayTech.PlayerManager jugador = BuildPlayTech.PlayerManager.Instance;
 		if (jugador != null) jugador.transform.position = new Vector3(0, jugador.enElAire > 0 ? 2 : 0, distance);
 	}
 }

@@ -113,8 +113,7 @@ namespace UnityEngine
 		{
 			golpe = new RaycastHit();
 			float entrada = 0, salida = distancia;
-			float[] o = { rayo.origin.x, rayo.origin.y, rayo.origin.z }, d = { rayo.direction.x, rayo.direction.y, rayo.direction.z };
-			float[] min = { Min.x, Min.y, Min.z }, max = { Max.x, Max.y, Max.z };
+			float[] o = Physics.Ejes(rayo.origin), d = Physics.Ejes(rayo.direction), min = Physics.Ejes(Min), max = Physics.Ejes(Max);
 			for (int i = 0; i < 3; i++)
 			{
 				if (Math.Abs(d[i]) < 1e-6f) { if (o[i] < min[i] || o[i] > max[i]) return false; continue; }
@@ -199,7 +198,7 @@ namespace UnityEngine
 			contactos = ahora;
 		}
 
-		static float[] Ejes(Vector3 v) { return new[] { v.x, v.y, v.z }; }
+		internal static float[] Ejes(Vector3 v) { return new[] { v.x, v.y, v.z }; }
 
 		// A moving body goes back out of the box along the axis where it went in least; its speed into
 		// the box turns back when they meet (a bouncy floor) and stops while they stay in contact.
