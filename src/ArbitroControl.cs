@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// What the referees of the mini-games share (object "ArbitroControl"): the points, the game over
+/// What the referees of the ball games share (object "ArbitroControl"): the points, the game over
 /// and the best score, kept per scene as InterfazJuego keeps it, and shown in its manner.
 /// </summary>
 public class ArbitroControl : MonoBehaviour {

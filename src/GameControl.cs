@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Referee of the food games (object "ArbitroControl"): each food that falls adds to the score,
-/// shown as the ball games' referees show their points.
+/// The food games' counter (object "ArbitroControl"): each food that falls adds to it.
 /// </summary>
-public class GameControl : ArbitroControl {
-	public int scoreActual { get { return puntos; } set { puntos = value; } }
+public class GameControl : MonoBehaviour {
+	public int scoreActual;
 }

@@ -127,7 +127,7 @@ public class JuegosTests
 	}
 
 	[Fact]
-	public void LaComidaCaeCadaVezMasDeprisaYSeQuitaBajoLaCamara()
+	public void LaComidaCaeCadaVezMasDeprisaYSeQuitaBajoLaCamaraHastaElObstaculo()
 	{
 		Juego.Empezar("esquivar", Juego.Sano());
 		List<int> cuando = Lanzamientos(790);
@@ -137,6 +137,13 @@ public class JuegosTests
 		GameObject primera = GameObject.Find("Manzana") ?? GameObject.Find("Pastel") ?? GameObject.Find("Pescado");
 		Assert.True(primera.transform.position.y < 5);
 		Assert.DoesNotContain(new[] { "Manzana", "Pastel", "Pescado" }.Select(GameObject.Find), o => o != null && o.transform.position.y < -10.5f);
+
+		// One score is shown, InterfazJuego's; the run meets the obstacle at 40 s, and its game over
+		// gives (3 coins * 4 + 399) / 150 * 2 gold.
+		Assert.Single(GUI.Dibujado, e => e.Tipo == "Etiqueta");
+		Motor.Fotogramas(20);
+		Assert.NotNull(Juego.Dibujado("4 / Food: 411 [Oro]"));
+		Assert.Equal(411, PlayerPrefs.GetInt("MejorPuntuacionesquivar"));
 	}
 
 	[Fact]
@@ -144,7 +151,6 @@ public class JuegosTests
 	{
 		Juego.Empezar("CaidaLibre");
 		Motor.Fotogramas(205);
-		Assert.NotNull(Juego.Dibujado("" + Juego.Script<GameControl>("ArbitroControl").scoreActual));
 		GameObject comida = new[] { "Manzana", "Pastel", "Pescado" }.Select(GameObject.Find).First(o => o != null);
 		float y = comida.transform.position.y;
 		Motor.Fotogramas(20);

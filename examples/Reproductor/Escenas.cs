@@ -18,8 +18,8 @@ public static class Escenas
 		Motor.RegistrarEscena("MenuPrincipal", MenuPrincipal);
 		Motor.RegistrarEscena("DragonesAmigos", DragonesAmigos);
 		Motor.RegistrarEscena("JumpGame", () => Carrera("JumpGame"));
-		Motor.RegistrarEscena("esquivar", () => Comida(false));
-		Motor.RegistrarEscena("CaidaLibre", () => Comida(true));
+		Motor.RegistrarEscena("esquivar", () => Comida("esquivar"));
+		Motor.RegistrarEscena("CaidaLibre", () => Comida("CaidaLibre"));
 		Motor.RegistrarEscena("Penaltis", Penaltis);
 		Motor.RegistrarEscena("Baloncesto", Baloncesto);
 		Motor.RegistrarEscena("VueloDragon", () => Carrera("VueloDragon"));
@@ -165,8 +165,8 @@ public static class Escenas
 		i.estiloPuntuacion = Estilo("Puntuacion"); i.estiloPuntuacionGO = Estilo("PuntuacionGO"); i.estiloEnBlanco = Estilo("EnBlanco");
 	}
 
-	// The runner kit: the runner and, for the runs, three coins on its way and an obstacle further on.
-	static void Kit(bool pista)
+	// The runner kit: the runner, three coins on its way and an obstacle at z obstaculo.
+	static void Kit(float obstaculo)
 	{
 		GameObject jugador = Objeto("Jugador");
 		Caja(jugador, 1);
@@ -175,15 +175,14 @@ public static class Escenas
 		GameObject nivel = Objeto("Nivel");
 		nivel.AddComponent<LevelManager>();
 		nivel.AddComponent<LevelGenerator>();
-		if (!pista) return;
 		for (int i = 1; i <= 3; i++) Caja(Objeto("Moneda" + i, 0, 0, 5 * i), 1, true);
-		Caja(Objeto("Obstaculo", 0, 0, 40), 1, true);
+		Caja(Objeto("Obstaculo", 0, 0, obstaculo), 1, true);
 	}
 
 	static void Carrera(string juego)
 	{
 		Camara();
-		Kit(true);
+		Kit(40);
 		InterfazDeJuego(juego);
 		GameObject d = Objeto("DragonJuegos");
 		d.AddComponent<Animation>().clip = new AnimationClip { name = "Inicio" };
@@ -201,11 +200,13 @@ public static class Escenas
 		}
 	}
 
-	static void Comida(bool caidaLibre)
+	static void Comida(string juego)
 	{
 		Camara();
-		GameControl a = Objeto("ArbitroControl").AddComponent<GameControl>();
-		a.estiloPuntuacion = Estilo("Puntuacion"); a.estiloEnBlanco = Estilo("EnBlanco");
+		// The run goes 10 units a second and the first food comes at 10 s: the obstacle at 400 is met after six foods.
+		Kit(400);
+		InterfazDeJuego(juego);
+		Objeto("ArbitroControl").AddComponent<GameControl>();
 		GameObject[] comidas = new GameObject[3];
 		string[] nombres = { "Manzana", "Pastel", "Pescado" };
 		for (int i = 0; i < comidas.Length; i++)
@@ -217,12 +218,7 @@ public static class Escenas
 		GameObject lanzador = Objeto("LanzarComida", 0, 5, 0);
 		LanzarComida l = lanzador.AddComponent<LanzarComida>();
 		l.objetosInvocar = comidas;
-		l.juegoCaidaLibre = caidaLibre;
-		if (!caidaLibre)
-		{
-			Kit(false);
-			InterfazDeJuego("esquivar");
-		}
+		l.juegoCaidaLibre = juego == "CaidaLibre";
 	}
 
 	static void BalonPenalti(GameObject b)
