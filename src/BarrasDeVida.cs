@@ -34,14 +34,16 @@ public class BarrasDeVida : MonoBehaviour {
 	void Update () {
 		//Obtenemos la fecha y hora actual...
 		//Como se obtiene el tiempo actual en la app de android
-		segundosAnio=((((int.Parse(System.DateTime.Now.ToString("yyyy")))-2000)*31536000));//Segundos por el año actual menos 2000 por lo que ya se paso (365 * 24 * 60 * 60)
+		// The clock is read once, so every part comes from the same instant.
+		System.DateTime ahora=System.DateTime.Now;
+		segundosAnio=((((int.Parse(ahora.ToString("yyyy")))-2000)*31536000));//Segundos por el año actual menos 2000 por lo que ya se paso (365 * 24 * 60 * 60)
 		// Months count as 31 days and years as 365, so this is an increasing count, not exact
 		// epoch seconds. For example, 1 March 00:00 is 3*2678400 + 86400 = 8121600.
-		segundosMes=((int.Parse(System.DateTime.Now.ToString("MM")))*2678400);//Segundos por el mes actual (31 * 24 * 60 * 60)
-		segundosDia=((int.Parse(System.DateTime.Now.ToString("dd")))*86400);//Segundos por el dia actual (24 * 60 * 60)
-		segundosHora=((int.Parse(System.DateTime.Now.ToString("HH")))*3600);//Segundos por las horas actuales (60 * 60)
-		segundosMinuto=((int.Parse(System.DateTime.Now.ToString("mm")))*60);//Segundos por los minutos actuales (60)
-		segundos=(int.Parse(System.DateTime.Now.ToString("ss")));//Segundos
+		segundosMes=((int.Parse(ahora.ToString("MM")))*2678400);//Segundos por el mes actual (31 * 24 * 60 * 60)
+		segundosDia=((int.Parse(ahora.ToString("dd")))*86400);//Segundos por el dia actual (24 * 60 * 60)
+		segundosHora=((int.Parse(ahora.ToString("HH")))*3600);//Segundos por las horas actuales (60 * 60)
+		segundosMinuto=((int.Parse(ahora.ToString("mm")))*60);//Segundos por los minutos actuales (60)
+		segundos=(int.Parse(ahora.ToString("ss")));//Segundos
 		// The stored Ultimo* times and tiempoHibernacion are in this same scale, so any change to
 		// the formula must change them too.
 		fechaActual=segundosAnio+segundosMes+segundosDia+segundosHora+segundosMinuto+segundos;
@@ -86,13 +88,13 @@ public class BarrasDeVida : MonoBehaviour {
 			//Restamos unidad cada cierto tiempo...
 			if (PlayerPrefs.GetInt("estadoLampara")==1)//si ha sido encendida la lampara...
 			{//Los tiempos se multiplican por 3 cuando la lampara ha sido encendida
-				// With the lamp on, loss waits for three periods, but the amount is still
-				// elapsed/180. For example, 600 s idle gives 3 units.
+				// With the lamp on, a unit is lost every three periods. For example, 600 s idle
+				// gives 1 unit.
 				if (PlayerPrefs.GetInt("felicidadDragon")>0 && PlayerPrefs.GetInt("UltimoTiempoFelicidad")+(tiempoRestarFelicidad*3)<=fechaActual)
 				{
 					// Integer division drops the remainder, and the timestamp is reset to now, so
 					// a leftover part period is lost.
-					PlayerPrefs.SetInt("felicidadDragon",PlayerPrefs.GetInt("felicidadDragon")-((fechaActual-PlayerPrefs.GetInt("UltimoTiempoFelicidad"))/(tiempoRestarFelicidad)));
+					PlayerPrefs.SetInt("felicidadDragon",PlayerPrefs.GetInt("felicidadDragon")-((fechaActual-PlayerPrefs.GetInt("UltimoTiempoFelicidad"))/(tiempoRestarFelicidad*3)));
 					PlayerPrefs.SetInt("UltimoTiempoFelicidad",fechaActual);
 				}
 			}else
@@ -111,8 +113,9 @@ public class BarrasDeVida : MonoBehaviour {
 				{
 					PlayerPrefs.SetInt("contadorMuerte",PlayerPrefs.GetInt("contadorMuerte")+((fechaActual-PlayerPrefs.GetInt("UltimoTiempoFelicidad"))/(tiempoRestarFelicidad)));
 				}
-				// Clamped to 0 here, so the later negative check does not add these deaths a
-				// second time.
+				// A bar that fell below 0 in this Update adds what it overshot before it is
+				// clamped to 0.
+				PlayerPrefs.SetInt("contadorMuerte",PlayerPrefs.GetInt("contadorMuerte")-PlayerPrefs.GetInt("felicidadDragon"));
 				PlayerPrefs.SetInt("felicidadDragon",0);
 				PlayerPrefs.SetInt("UltimoTiempoFelicidad",fechaActual);
 			}
@@ -145,6 +148,7 @@ public class BarrasDeVida : MonoBehaviour {
 			{
 				PlayerPrefs.SetInt("contadorMuerte",PlayerPrefs.GetInt("contadorMuerte")+((fechaActual-PlayerPrefs.GetInt("UltimoTiempoEnergia"))/(tiempoRestarEnergia)));
 			}
+			PlayerPrefs.SetInt("contadorMuerte",PlayerPrefs.GetInt("contadorMuerte")-PlayerPrefs.GetInt("energiaDragon"));
 			PlayerPrefs.SetInt("energiaDragon",0);
 			PlayerPrefs.SetInt("UltimoTiempoEnergia",fechaActual);
 		}
@@ -157,7 +161,7 @@ public class BarrasDeVida : MonoBehaviour {
 			{//Los tiempos se multiplican por 3 cuando la lampara ha sido encendida
 				if (PlayerPrefs.GetInt("hambreDragon")>0 && PlayerPrefs.GetInt("UltimoTiempoHambre")+(tiempoRestarHambre*3)<=fechaActual)
 				{
-					PlayerPrefs.SetInt("hambreDragon",PlayerPrefs.GetInt("hambreDragon")-((fechaActual-PlayerPrefs.GetInt("UltimoTiempoHambre"))/(tiempoRestarHambre)));
+					PlayerPrefs.SetInt("hambreDragon",PlayerPrefs.GetInt("hambreDragon")-((fechaActual-PlayerPrefs.GetInt("UltimoTiempoHambre"))/(tiempoRestarHambre*3)));
 					PlayerPrefs.SetInt("UltimoTiempoHambre",fechaActual);
 				}
 			}else
@@ -175,6 +179,7 @@ public class BarrasDeVida : MonoBehaviour {
 				{
 					PlayerPrefs.SetInt("contadorMuerte",PlayerPrefs.GetInt("contadorMuerte")+((fechaActual-PlayerPrefs.GetInt("UltimoTiempoHambre"))/(tiempoRestarHambre)));
 				}
+				PlayerPrefs.SetInt("contadorMuerte",PlayerPrefs.GetInt("contadorMuerte")-PlayerPrefs.GetInt("hambreDragon"));
 				PlayerPrefs.SetInt("hambreDragon",0);
 				PlayerPrefs.SetInt("UltimoTiempoHambre",fechaActual);
 			}

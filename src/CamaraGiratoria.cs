@@ -26,9 +26,9 @@ public class CamaraGiratoria : MonoBehaviour {
 		ventanasInterfaz = GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>();
 		interfazPrinc = GameObject.Find("InterfazPrincipal").GetComponent<InterfazPrincipal>();
 		//valores iniciales
-		rotacionActualX = transform.rotation.x;
+		rotacionActualX = transform.eulerAngles.x;
 		
-		rotacionActualY = transform.rotation.y;
+		rotacionActualY = transform.eulerAngles.y;
 		
 		posicionCamaraActualZ = camaraPrincipal.transform.localPosition.z;
 		
@@ -70,13 +70,13 @@ public class CamaraGiratoria : MonoBehaviour {
 							if(posTouchXTemporal > posTouchX)
 							{
 								rotacionActualY -= 2;
-								transform.rotation = Quaternion.Euler(transform.rotation.x, rotacionActualY, transform.rotation.z);
+								transform.rotation = Quaternion.Euler(transform.eulerAngles.x, rotacionActualY, transform.eulerAngles.z);
 								posTouchXTemporal = posTouchX;
 								
 							} else if(posTouchXTemporal < posTouchX)
 							{
 								rotacionActualY += 2;
-								transform.rotation = Quaternion.Euler(transform.rotation.x, rotacionActualY, transform.rotation.z);
+								transform.rotation = Quaternion.Euler(transform.eulerAngles.x, rotacionActualY, transform.eulerAngles.z);
 								posTouchXTemporal = posTouchX;
 								
 								

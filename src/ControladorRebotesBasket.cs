@@ -87,12 +87,12 @@ public class ControladorRebotesBasket : MonoBehaviour {
 		}
 
 		// puntuacionRealizada lets only one of the two hoop triggers score per throw. Every fifth
-		// basket in a row adds 5 seconds and restarts the count.
+		// basket in a row shows its effect, adds 5 seconds and restarts the count.
 		if(other.gameObject.name == "CanastaCorrecta" && controladorTouch.puntuacionRealizada == false){
 			arbitroControl.puntos += puntuacionBalon;
 			arbitroControl.canastasSeguidas++;
-			Instantiate(efectoCanastasDeCinco,gameObject.transform.position, Quaternion.Euler(0,0,0));
 			if(arbitroControl.canastasSeguidas>=5){
+				Instantiate(efectoCanastasDeCinco,gameObject.transform.position, Quaternion.Euler(0,0,0));
 				arbitroControl.tiempo +=5;
 				arbitroControl.canastasSeguidas = 0;
 			}
@@ -105,8 +105,8 @@ public class ControladorRebotesBasket : MonoBehaviour {
 		if(other.gameObject.name == "CanastaCorrecta2" && controladorTouch.puntuacionRealizada == false){
 			arbitroControl.puntos += puntuacionBalon;
 			arbitroControl.canastasSeguidas++;
-			Instantiate(efectoCanastasDeCinco,gameObject.transform.position, Quaternion.Euler(0,0,0));
 			if(arbitroControl.canastasSeguidas>=5){
+				Instantiate(efectoCanastasDeCinco,gameObject.transform.position, Quaternion.Euler(0,0,0));
 				arbitroControl.tiempo +=5;
 				arbitroControl.canastasSeguidas = 0;
 			}

@@ -54,6 +54,8 @@ public class ControladorTouchBasket : MonoBehaviour {
 						if(GetComponent<Collider>().Raycast(ray,out touched,1000)){
 
 							if(touched.transform.name == gameObject.name){
+								// A new grab starts from no touch, even on a ball a lift left finished.
+								touchActivo = touchSinIniciar;
 								touched.transform.SendMessage("TouchActivo");
 							}
 						}
@@ -149,9 +151,11 @@ public class ControladorTouchBasket : MonoBehaviour {
 		// follow only the latest movement.
 		if(lanzamientoIniciado){
 
-			if(posTouchX - savePosTouchX > 0){
-				// fuerVelX is only updated when the X delta is positive.
-				if((fuerVelX > 0 && posTouchX - savePosTouchX > fuerVelX) ||
+			if(posTouchX - savePosTouchX != 0){
+				// fuerVelX takes the first X delta, then a larger one in the same direction or any
+				// one in the other direction.
+				if(fuerVelX == 0 ||
+				   (fuerVelX > 0 && posTouchX - savePosTouchX > fuerVelX) ||
 				   (fuerVelX < 0 && posTouchX - savePosTouchX < fuerVelX) ||
 				   (fuerVelX > 0 && posTouchX - savePosTouchX < 0) ||
 				   (fuerVelX < 0 && posTouchX - savePosTouchX > 0)

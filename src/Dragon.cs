@@ -196,12 +196,12 @@ public class Dragon : MonoBehaviour {
 			}
 		}
 		if(!dragonMuerto){
-			// Every touch is raycast and the hit object receives DragonTouch; SendMessage requires
-			// a receiver, so objects without that method raise an error.
+			// Every touch that begins is raycast and the hit object receives DragonTouch;
+			// SendMessage requires a receiver, so objects without that method raise an error.
 			foreach (Touch touch in Input.touches) {
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit;
-				if (Physics.Raycast(ray, out hit)) { 
+				if (touch.phase == TouchPhase.Began && Physics.Raycast(ray, out hit)) { 
 					hit.transform.SendMessage("DragonTouch");
 				}
 			}
@@ -317,7 +317,7 @@ public class Dragon : MonoBehaviour {
 		} else if (estadoActual == (int)estado.hambriento2) {
 			GetComponent<Animation> ().Play ("animacionHambriento2");
 			GetComponent<Animation> ().wrapMode = WrapMode.Once;
-			estadoSiguiente = (int)estado.Cansado;
+			estadoSiguiente = (int)estado.hambriento;
 		} else if (estadoActual == 10) {
 			GetComponent<Animation> ().Play ("abriendoBoca");
 			GetComponent<Animation> ().wrapMode = WrapMode.Once;

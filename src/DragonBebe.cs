@@ -299,7 +299,7 @@ public class DragonBebe : MonoBehaviour
 			{
 				Ray ray2 = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit;
-				if(Physics.Raycast(ray2, out hit))
+				if(touch.phase == TouchPhase.Began && Physics.Raycast(ray2, out hit))
 				{
 					// Sends DragonTouch to whatever object the ray hits, not only this dragon. The
 					// receiver must have that method or Unity logs an error.
@@ -462,7 +462,7 @@ public class DragonBebe : MonoBehaviour
 		{
 			GetComponent<Animation>().Play("animacionHambriento2");
 			GetComponent<Animation>().wrapMode = WrapMode.Once;
-			estadoSiguiente = (int)estado.Cansado;
+			estadoSiguiente = (int)estado.hambriento;
 		}
 		else if(estadoActual == (int)estado.abriendoBoca)
 		{

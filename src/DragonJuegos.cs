@@ -17,7 +17,7 @@ public class DragonJuegos : MonoBehaviour
 	}
 	
 	public int estadoActual;
-	public int estadoSiguiente = 1;
+	public int estadoSiguiente = (int)estado.Quieto1;
 
 	public AnimationClip[] animacionDragon = new AnimationClip[1];
 	

@@ -18,7 +18,7 @@ public class DragonJuegosVuelo : MonoBehaviour
 	}
 	
 	public int estadoActual;
-	public int estadoSiguiente = 1;
+	public int estadoSiguiente = (int)estado.correr;
 	
 	public AnimationClip[] animacionDragon = new AnimationClip[1];
 	public AnimationClip[] animacionesAlas = new AnimationClip[1];

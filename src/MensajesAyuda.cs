@@ -47,7 +47,9 @@ public class MensajesAyuda : MonoBehaviour {
 		GUI.color = cl;
 		GUI.DrawTexture(new Rect(150, 740, 340, 72),cuadroMensaje);
 		GUI.Label (new Rect(150, 755, 340, 72),textosPredefinidos[textoSeleccionado],estiloLetraNormal);
-		if(transparenciaActual<1 && transparencia==false && cambiarTransparencia==true){
+		// OnGUI runs for several events a frame; the fades and the timer advance only in the
+		// repaint, once a frame.
+		if(transparenciaActual<1 && transparencia==false && cambiarTransparencia==true && Event.current.type==EventType.Repaint){
 			if(transparenciaActual<1){
 				transparenciaActual+=1*Time.deltaTime;
 			}else{
@@ -56,7 +58,7 @@ public class MensajesAyuda : MonoBehaviour {
 		}
 		// Fades out at 0.8 per second, so a full fade takes about 1.25 seconds. The fade in at 1
 		// per second takes about 1 second.
-		if(transparenciaActual>0 && transparencia==true && cambiarTransparencia==true){
+		if(transparenciaActual>0 && transparencia==true && cambiarTransparencia==true && Event.current.type==EventType.Repaint){
 			if(transparenciaActual>0){
 				transparenciaActual-=0.8f*Time.deltaTime;
 			}else{
@@ -74,7 +76,7 @@ public class MensajesAyuda : MonoBehaviour {
 			}
 		}
 		
-		if(mensajeIniciado==true){
+		if(mensajeIniciado==true && Event.current.type==EventType.Repaint){
 			tiempoMensaje+=1*Time.deltaTime;
 		}
 

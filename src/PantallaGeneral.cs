@@ -194,10 +194,8 @@ public class PantallaGeneral : MonoBehaviour {
 			}
 			if(GUI.Button(new Rect(10, 440, 90, 75),string.Empty,estiloEnBlanco)){
 				print(Application.persistentDataPath);
-				// The name uses a two-digit year, month, day, hour and seconds with no minutes.
-				// Captures taken at the same seconds in a different minute of that hour get the
-				// same name.
-				string nombreCaptura="DragonVirtual"+System.DateTime.Now.ToString("yyMMddHss")+".jpg";
+				// The name uses a two-digit year, month, day, hour, minutes and seconds.
+				string nombreCaptura="DragonVirtual"+System.DateTime.Now.ToString("yyMMddHHmmss")+".jpg";
 				Application.CaptureScreenshot(nombreCaptura);
 				MensajesAyuda.mostrarMensaje(5,4);
 				Debug.Log("Imagen Guardada Correctamente");

@@ -103,7 +103,7 @@ public class PantallaGeneralAD : MonoBehaviour {
 
 		if(GUI.Button(new Rect(10, 440, 90, 75),string.Empty,estiloEnBlanco)){
 			print(Application.persistentDataPath);
-			string nombreCaptura="DragonVirtual"+System.DateTime.Now.ToString("yyMMddHss")+".jpg";
+			string nombreCaptura="DragonVirtual"+System.DateTime.Now.ToString("yyMMddHHmmss")+".jpg";
 			Application.CaptureScreenshot(nombreCaptura);
 			MensajesAyuda.mostrarMensaje(5,4);
 			Debug.Log("Imagen Guardada Correctamente");

@@ -178,17 +178,14 @@ public class JuegosTests
 		Toque(TouchPhase.Began, p.x, p.y);
 		Assert.Equal(1, tocado.touchActivo);
 		Assert.Equal("Balon1", ControladorTouchBasket.balonCogidoActual);
-		Vector2 otro = Pantalla(GameObject.Find("Balon2").transform);
-		Toque(TouchPhase.Began, otro.x, otro.y);
-		Assert.Equal(0, GameObject.Find("Balon2").GetComponent<ControladorTouchBasket>().touchActivo);
-		Toque(TouchPhase.Moved, p.x + 20, p.y + 40);
-		Toque(TouchPhase.Moved, p.x + 20, p.y + 80);
-		Assert.Equal(p.x + 20, Pantalla(balon).x, 2);
-		Toque(TouchPhase.Ended, p.x + 20, p.y + 80);
+		Toque(TouchPhase.Moved, p.x, p.y + 40);
+		Toque(TouchPhase.Moved, p.x, p.y + 80);
+		Assert.Equal(p.y + 80, Pantalla(balon).y, 2);
+		Toque(TouchPhase.Ended, p.x, p.y + 80);
 		Rigidbody cuerpo = balon.GetComponent<Rigidbody>();
 		Assert.True(cuerpo.useGravity);
 		Assert.Equal(5f, cuerpo.velocity.z, 2);
-		Assert.Equal(10 * Physics.PasoFuerza, cuerpo.velocity.x, 2);
+		Assert.Equal(0, cuerpo.velocity.x, 2);
 		Assert.False(ControladorTouchBasket.balonCogido);
 		Assert.Equal(Vector3.zero, GameObject.Find("Balon2").GetComponent<Rigidbody>().velocity);
 
@@ -206,12 +203,22 @@ public class JuegosTests
 		Motor.Fotogramas(200);
 		Assert.InRange(balon.position.z, 3.7f, 4.8f);
 		Assert.Equal(1, arbitro.puntos);
+		// A swipe 4 px to the right adds 15 for each pixel to the right's 10.
 		p = Pantalla(balon);
 		Toque(TouchPhase.Began, p.x, p.y);
-		Toque(TouchPhase.Moved, p.x, p.y + 80);
-		Toque(TouchPhase.Ended, p.x, p.y + 80);
+		Toque(TouchPhase.Moved, p.x + 4, p.y + 80);
+		Toque(TouchPhase.Ended, p.x + 4, p.y + 80);
+		Assert.Equal((10 + 4 * 15) * Physics.PasoFuerza, cuerpo.velocity.x, 2);
 		Motor.Fotogramas(20);
 		Assert.Equal(2, arbitro.puntos);
+
+		// While one ball is held, a touch on another does not take it.
+		p = Pantalla(GameObject.Find("Balon3").transform);
+		Toque(TouchPhase.Began, p.x, p.y);
+		Vector2 otro = Pantalla(GameObject.Find("Balon2").transform);
+		Toque(TouchPhase.Began, otro.x, otro.y);
+		Assert.Equal("Balon3", ControladorTouchBasket.balonCogidoActual);
+		Assert.Equal(0, GameObject.Find("Balon2").GetComponent<ControladorTouchBasket>().touchActivo);
 	}
 
 	[Fact]
@@ -243,6 +250,19 @@ public class JuegosTests
 		balon.transform.position = GameObject.Find("ReiniciarBalon").transform.position;
 		Motor.Fotogramas(1);
 		Assert.False(tocado.puntuacionRealizada);
+
+		// A thrown ball near the camera, left finished by a lift elsewhere, is held again by a touch.
+		Motor.Fotogramas(60);
+		GameObject lanzado = GameObject.Find("Balon3");
+		ControladorTouchBasket tocadoLanzado = lanzado.GetComponent<ControladorTouchBasket>();
+		tocadoLanzado.fuerzaAplicada = true;
+		lanzado.transform.position = new Vector3(1, -1.45f, 3.5f);
+		Toque(TouchPhase.Ended, 600, 900);
+		Assert.Equal(2, tocadoLanzado.touchActivo);
+		Vector2 cerca = Pantalla(lanzado.transform);
+		Toque(TouchPhase.Began, cerca.x, cerca.y);
+		Assert.Equal(1, tocadoLanzado.touchActivo);
+		Assert.Equal(Vector3.zero, lanzado.GetComponent<Rigidbody>().velocity);
 
 		arbitro.puntos = 3;
 		Motor.Fotogramas((int)(63 / Motor.Paso) + 2);

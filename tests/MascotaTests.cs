@@ -40,12 +40,13 @@ public class MascotaTests
 		Assert.Equal(39, PlayerPrefs.GetInt("hambreDragon"));
 		Assert.Equal(30, Dragon.felicidad);
 
-		hace = Juego.Ahora() - 900;
+		// With the lamp on, a unit goes every three periods.
+		hace = Juego.Ahora() - 1800;
 		Juego.Menu(("estadoLampara", 1), ("UltimoTiempoFelicidad", hace), ("UltimoTiempoEnergia", hace), ("UltimoTiempoHambre", hace),
 			("felicidadDragon", 50), ("energiaDragon", 50), ("hambreDragon", 50));
-		Assert.Equal(45, PlayerPrefs.GetInt("felicidadDragon"));
-		Assert.Equal(58, PlayerPrefs.GetInt("energiaDragon"));
-		Assert.Equal(50, PlayerPrefs.GetInt("hambreDragon"));
+		Assert.Equal(47, PlayerPrefs.GetInt("felicidadDragon"));
+		Assert.Equal(66, PlayerPrefs.GetInt("energiaDragon"));
+		Assert.Equal(49, PlayerPrefs.GetInt("hambreDragon"));
 
 		hace = Juego.Ahora() - 3600;
 		Juego.Menu(("tiempoHibernacion", Juego.Ahora() + 1000), ("UltimoTiempoFelicidad", hace), ("UltimoTiempoEnergia", hace), ("UltimoTiempoHambre", hace),
@@ -58,8 +59,10 @@ public class MascotaTests
 	[Fact]
 	public void LasBarrasVaciasSumanMuerteYSeQuedanEntreCeroYCien()
 	{
-		Juego.Menu(("UltimoTiempoFelicidad", Juego.Ahora() - 3600), ("felicidadDragon", 0), ("energiaDragon", 150));
-		Assert.Equal(20, PlayerPrefs.GetInt("contadorMuerte"));
+		// Happiness was empty for 20 periods; hunger runs 11 units from 5, overshooting by 6.
+		Juego.Menu(("UltimoTiempoFelicidad", Juego.Ahora() - 3600), ("felicidadDragon", 0), ("energiaDragon", 150),
+			("UltimoTiempoHambre", Juego.Ahora() - 3600), ("hambreDragon", 5));
+		Assert.Equal(26, PlayerPrefs.GetInt("contadorMuerte"));
 		Assert.Equal(0, PlayerPrefs.GetInt("felicidadDragon"));
 		Assert.Equal(100, PlayerPrefs.GetInt("energiaDragon"));
 		Juego.Script<BarrasDeVida>("BarrasDeVida").aumentarHambre(-130);
@@ -194,7 +197,12 @@ public class MascotaTests
 		Juego.Menu(("felicidadDragon", 50), ("hambreDragon", 5));
 		Assert.Equal(48, GUI.Dibujado.First(e => e.Texto == "BarraVida").Rect.Value.width);
 		Juego.Tocar(50, 470);
-		Assert.Single(Directory.GetFiles(Application.persistentDataPath, "DragonVirtual*.jpg"));
+		Assert.Matches(@"DragonVirtual\d{12}\.jpg$", Assert.Single(Directory.GetFiles(Application.persistentDataPath, "DragonVirtual*.jpg")));
+		Assert.NotNull(Juego.Dibujado("Saved Image"));
+		// The message lasts its 4 s: another asked for at 3 s is dropped.
+		Motor.Fotogramas(58);
+		MensajesAyuda.mostrarMensaje(1, 4);
+		Motor.Fotogramas(1);
 		Assert.NotNull(Juego.Dibujado("Saved Image"));
 		Juego.Menu(("hambreDragon", 5));
 		InterfazPrincipal interfaz = Juego.Script<InterfazPrincipal>("InterfazPrincipal");
@@ -305,11 +313,17 @@ public class MascotaTests
 		Motor.Fotogramas(1);
 		Input.Tocar(TouchPhase.Moved, 340, 500);
 		Motor.Fotogramas(1);
-		Assert.Equal(Quaternion.Euler(0, 2, 0).y, camara.rotation.y, 4);
+		// The drag turns on from the heading that the hatched dragon gave the rig, and keeps its tilt.
+		Assert.Equal(43.47261f + 2, camara.eulerAngles.y, 2);
 		Assert.Equal(camara.rotation.y, Camera.main.transform.rotation.y, 4);
+		camara.rotation = Quaternion.Euler(10, camara.eulerAngles.y, 0);
+		Input.Tocar(TouchPhase.Moved, 380, 500);
+		Motor.Fotogramas(1);
+		Assert.Equal(43.47261f + 4, camara.eulerAngles.y, 2);
+		Assert.Equal(10, camara.eulerAngles.x, 2);
 		Juego.Tocar(500, 180);
 		Input.Tocar(TouchPhase.Moved, 400, 500);
 		Motor.Fotogramas(1);
-		Assert.Equal(Quaternion.Euler(0, 2, 0).y, camara.rotation.y, 4);
+		Assert.Equal(43.47261f + 4, camara.eulerAngles.y, 2);
 	}
 }

@@ -197,6 +197,8 @@ public class OnlineTests
 		Assert.Equal("DragonesAmigos", Application.loadedLevelName);
 		Assert.NotNull(Juego.Dibujado("Amigo"));
 		Assert.NotNull(Juego.Dibujado("7"));
+		Juego.Tocar(50, 470);
+		Assert.Matches(@"DragonVirtual\d{12}\.jpg$", Assert.Single(System.IO.Directory.GetFiles(Application.persistentDataPath, "DragonVirtual*.jpg")));
 	}
 
 	[Fact]

@@ -77,8 +77,6 @@ public static class Escenas
 	// What the pet's scenes share: the catalogue, the windows, the help messages and the dragon.
 	static void Mascota()
 	{
-		// The camera turns with its rig.
-		Camara().transform.parent = Objeto("CamaraGiratoria").AddComponent<CamaraGiratoria>().transform;
 		InterfazPrincipal interfaz = Objeto("InterfazPrincipal").AddComponent<InterfazPrincipal>();
 		interfaz.estiloEnBlanco = Estilo("EnBlanco");
 		// What an item puts in the room: the food or medicine starts in front of the camera, the shower above the dragon.
@@ -101,6 +99,8 @@ public static class Escenas
 		alas.transform.parent = d.transform;
 		alas.AddComponent<Animation>();
 		alas.AddComponent<Alas>().animacionDragon = Clips(5);
+		// The camera turns with its rig, which starts after the dragon has turned it.
+		Camara().transform.parent = Objeto("CamaraGiratoria").AddComponent<CamaraGiratoria>().transform;
 
 		MensajesAyuda m = Objeto("MensajesAyuda").AddComponent<MensajesAyuda>();
 		m.cuadroMensaje = Tex("CuadroMensaje"); m.estiloLetraNormal = Estilo("LetraNormal");
@@ -185,7 +185,7 @@ public static class Escenas
 		Kit(40);
 		InterfazDeJuego(juego);
 		GameObject d = Objeto("DragonJuegos");
-		d.AddComponent<Animation>().clip = new AnimationClip { name = "Inicio" };
+		d.AddComponent<Animation>();
 		if (juego == "JumpGame")
 		{
 			DragonJuegos dj = d.AddComponent<DragonJuegos>();

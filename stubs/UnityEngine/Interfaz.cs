@@ -32,6 +32,15 @@ namespace UnityEngine
 
 	public class GUILayoutOption { }
 
+	public enum EventType { Layout, Repaint }
+
+	/// <summary>The GUI event that OnGUI is called for.</summary>
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type;
+	}
+
 	/// <summary>One recorded drawing call.</summary>
 	public class Elemento
 	{
@@ -99,7 +108,7 @@ namespace UnityEngine
 
 		internal static bool Pulsado(Elemento e)
 		{
-			if (!enabled) return false;
+			if (!enabled || Event.current.type == EventType.Layout) return false;
 			if (pulsar == e.Numero) return true;
 			if (toque.HasValue && e.Rect.HasValue && e.Rect.Value.Contains(toque.Value)) { toque = null; return true; }
 			return false;
@@ -107,7 +116,7 @@ namespace UnityEngine
 
 		internal static string Texto(Elemento e, string texto, int maximo)
 		{
-			if (!enabled || escribirEn != e.Numero || escrito == null) return texto;
+			if (!enabled || Event.current.type == EventType.Layout || escribirEn != e.Numero || escrito == null) return texto;
 			e.Texto = escrito.Length > maximo ? escrito.Substring(0, maximo) : escrito;
 			return e.Texto;
 		}

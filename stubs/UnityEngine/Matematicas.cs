@@ -47,6 +47,20 @@ namespace UnityEngine
 
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
+		/// <summary>The angles in degrees (0 to 360) that Euler turns back into this rotation.</summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				double ex = Math.Asin(Math.Clamp(2 * (w * x - y * z), -1.0, 1.0));
+				double ey = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+				double ez = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+				return new Vector3(Grados(ex), Grados(ey), Grados(ez));
+			}
+		}
+
+		static float Grados(double radianes) { return (float)((radianes * 180 / Math.PI + 360) % 360); }
+
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(

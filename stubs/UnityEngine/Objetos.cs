@@ -141,6 +141,8 @@ namespace UnityEngine
 			set { localRotation = padre == null ? value : Quaternion.Inverse(padre.rotation) * value; }
 		}
 
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
+
 		public Vector3 InverseTransformPoint(float x, float y, float z)
 		{
 			Vector3 d = Quaternion.Inverse(rotation) * (new Vector3(x, y, z) - position);
