@@ -124,11 +124,11 @@ public class ActualizadorBD : MonoBehaviour {
 				
 				stringGuardar += "int";
 				stringGuardar += separadorEntreCampos;
-				stringGuardar += PlayerPrefs.GetInt(nombresGuardados[i]);
+				stringGuardar += Escapar(string.Empty + PlayerPrefs.GetInt(nombresGuardados[i]));
 			} else {
 				stringGuardar += "string";
 				stringGuardar += separadorEntreCampos;
-				stringGuardar += PlayerPrefs.GetString(nombresGuardados[i]);
+				stringGuardar += Escapar(PlayerPrefs.GetString(nombresGuardados[i]));
 			}
 			stringGuardar += separadorEntreDatos;
 		}
@@ -154,6 +154,9 @@ public class ActualizadorBD : MonoBehaviour {
 		}
 	}
 
-
+	// A value keeps the separators out of the record as %XX escapes, which CrearPerfil reads back.
+	static string Escapar(string valor){
+		return valor.Replace("%", "%25").Replace("|", "%7C").Replace("-", "%2D");
+	}
 
 }

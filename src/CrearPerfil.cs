@@ -34,6 +34,7 @@ private string verificarUsuario = "http://game-server.example/VirtualPet/verific
 	private string contrasenaIS = string.Empty;
 	private string mensajeEstadoerror = string.Empty;
 	private bool operacionRealizada;
+	private bool validandoPerfil;
 	private float tiempoCargando;
 	public Texture2D imagenCargando;
 	private string nivelCargando;
@@ -204,9 +205,10 @@ private string verificarUsuario = "http://game-server.example/VirtualPet/verific
             GUI.EndGroup();
         }
 			
-			if(GUI.Button(new Rect(525,0,120,65),string.Empty,estiloEnBlanco))
+			if(GUI.Button(new Rect(525,0,120,65),string.Empty,estiloEnBlanco) && !validandoPerfil)
 			{
 				mensajeEstadoerror = Traductor.traducir(new string[]{"Connecting to server...","Conectando con el Servidor..."});
+				validandoPerfil = true;
 				StartCoroutine(ValidarPerfil());
 			}
 			if(GUI.Button(new Rect(0,0,110,65),string.Empty,estiloEnBlanco))
@@ -427,11 +429,11 @@ void VentanaIniciarSesion(int windowID)
 				string[] datosContenido = infoContenidoComprobar[i].Split('|');
 				if (datosContenido[1] == "int")
 				{
-			PlayerPrefs.SetInt(datosContenido[0],int.Parse(datosContenido[2]));
+			PlayerPrefs.SetInt(datosContenido[0],int.Parse(Uri.UnescapeDataString(datosContenido[2])));
 				}
 				else if (datosContenido[1] == "string")
 				{
-			PlayerPrefs.SetString(datosContenido[0],datosContenido[2]);
+			PlayerPrefs.SetString(datosContenido[0],Uri.UnescapeDataString(datosContenido[2]));
 				}
 			}
 			catch
@@ -450,5 +452,6 @@ void VentanaIniciarSesion(int windowID)
 			
 		}
 		}
+		validandoPerfil = false;
      }
 };

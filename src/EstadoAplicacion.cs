@@ -70,10 +70,10 @@ public class EstadoAplicacion : MonoBehaviour {
 						Debug.Log("--> Enviada la señal de Comentar Aplicacion");
 					} else {
 						Debug.Log("--> Tiempo para ver el estado de la aplicacion: " +
-							"Fecha Guardada + 100(" + (tiempMiliInt + 100) + ") - Fecha Actual(" + tiempoActualInt + ") Quedan: (" + (((double)(tiempMiliInt + 100) - (double)tiempoActualInt) / 60).ToString("#.##") + " horas)");
+							"Fecha Guardada + 100(" + (tiempMiliInt + 100) + ") - Fecha Actual(" + tiempoActualInt + ") Quedan: (" + ((double)(tiempMiliInt + 100) - (double)tiempoActualInt).ToString("#.##") + " horas)");
 					}
 				}
-				estadoAplicacion = int.Parse(hs_get.text);
+				estadoAplicacion = int.Parse(infoContenidoComprobar[0]);
 				Debug.Log(" -> Se ha verificado correctamente el estado de la aplicacion");
 			} catch {
 				Debug.Log(" -> Hay un fallo con verificar el estado del servidor");

@@ -56,7 +56,7 @@ public class OnlineTests
 	{
 		using Servidor s = new Servidor();
 		s.Cambiar("Ignis", c => c.Password = "clave");
-		MenuConectado("Ignis", "clave", ("oroDragon", 321), ("nivelDragon", 4), ("CompradosCodigo51", 1), ("EquipadoObjetos05", 1));
+		MenuConectado("Ignis", "clave", ("oroDragon", 321), ("nivelDragon", 4), ("CompradosCodigo51", 1), ("EquipadoObjetos05", 1), ("usuario", "Ana-Maria"));
 		string datos = s.Cuentas["Ignis"].Datos;
 		Assert.Contains("oroDragon|int|321-", datos);
 		Assert.Contains("correo|string|Ignis-", datos);
@@ -73,6 +73,7 @@ public class OnlineTests
 		Assert.Equal(321, PlayerPrefs.GetInt("oroDragon"));
 		Assert.Equal(4, PlayerPrefs.GetInt("nivelDragon"));
 		Assert.Equal(1, PlayerPrefs.GetInt("CompradosCodigo51"));
+		Assert.Equal("Ana-Maria", PlayerPrefs.GetString("usuario"));
 	}
 
 	[Fact]
@@ -115,9 +116,10 @@ public class OnlineTests
 	[Fact]
 	public void VersionNuevaAbreLaVentana15UnaVezAlDia()
 	{
-		using Servidor s = new Servidor("2");
+		using Servidor s = new Servidor("2|1");
 		MenuConectado("Ignis", "clave");
 		Assert.Equal(15, Ventanas.ventanaActual);
+		Assert.Equal(2, Juego.Script<EstadoAplicacion>("VerificarAplicacion").estadoAplicacion);
 		Motor.CargarEscena(Escenas.Inicio);
 		Motor.Fotogramas(41);
 		Motor.EsperarPeticiones();

@@ -202,6 +202,11 @@ public class VentanasTests
 		Juego.Elegir("DineroBilletes");
 		Assert.Equal(100, PlayerPrefs.GetInt("dineroDragon"));
 		Assert.Equal(100, PlayerPrefs.GetInt("BilletesComprados"));
+
+		// Closing the windows clears their history, so it never outgrows its ten places.
+		for (int i = 0; i < 10; i++) { Juego.Tocar(550, 236); Juego.Tocar(50, 390); Juego.Elegir("DineroOro"); }
+		Assert.Equal(7, Ventanas.ventanaActual);
+		Assert.Equal(1, Ventanas.navegadorVentanaActual);
 	}
 
 	[Fact]

@@ -341,6 +341,7 @@ public class VentanasInterfaz : Billing
                     if (GUI.Button(new Rect(515, 201, 70, 70), "", estiloEnBlanco))
                     {
                         ventanaActual = 0;
+                        navegadorVentanaActual = 0;
                         scrollPosition.x = 0;
                         scrollPosition.y = 0;
                         objetoVentanaComplementos = "ContenedorImposible";
@@ -1934,6 +1935,7 @@ public class VentanasInterfaz : Billing
         if (hs_get.error != null)
         {
             Debug.Log("Fallo de servidor: " + hs_get.error);
+            estadoRegalarObjeto = Traductor.traducir(new string[] { "The server does not answer, try again later.", "El servidor no contesta, intentalo de nuevo mas tarde." });
         }
         else
         {
