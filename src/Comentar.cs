@@ -23,7 +23,7 @@ public class Comentar : MonoBehaviour {
 		}
 
 		if(tiempoActualInt >= (tiempMiliInt + 1000)){
-			GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual = 14;
+			GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual = (int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.ventanaComentar;
 
 			PlayerPrefs.SetString("FechaIntentoComentar", string.Empty + tiempoActualInt);
 		}

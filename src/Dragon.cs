@@ -66,29 +66,28 @@ public class Dragon : MonoBehaviour {
 		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.despertar], "animacionDespertar");
 		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.hambriento], "animacionHambriento");
 		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.hambriento2], "animacionHambriento2");
-		// Slots 10 to 30 are used by raw index and must keep matching the enum order; vuelo (29)
-		// and danza (28) are added in swapped order, and the array needs at least 31 clips.
-		GetComponent<Animation> ().AddClip (animacionDragon [10], "abriendoBoca");
-		GetComponent<Animation> ().AddClip (animacionDragon [11], "bocaAbierta");
-		GetComponent<Animation> ().AddClip (animacionDragon [12], "cerrandoBoca");
-		GetComponent<Animation> ().AddClip (animacionDragon [13], "masticando");
-		GetComponent<Animation> ().AddClip (animacionDragon [14], "animacionAburrido");
-		GetComponent<Animation> ().AddClip (animacionDragon [15], "animacionAburrido2");
-		GetComponent<Animation> ().AddClip (animacionDragon [16], "animacionEntrarDucha");
-		GetComponent<Animation> ().AddClip (animacionDragon [17], "animacionDuchandose");
-		GetComponent<Animation> ().AddClip (animacionDragon [18], "animacionTerminarDucha");
-		GetComponent<Animation> ().AddClip (animacionDragon [19], "animacionEnjabonandose");
+		// vuelo and danza are added in swapped order, and the array needs at least 31 clips.
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.abriendoBoca], "abriendoBoca");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.bocaAbierta], "bocaAbierta");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.cerrandoBoca], "cerrandoBoca");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.masticando], "masticando");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.aburrido], "animacionAburrido");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.aburrido2], "animacionAburrido2");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.entrandoDucha], "animacionEntrarDucha");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.duchandose], "animacionDuchandose");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.terminarDucha], "animacionTerminarDucha");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.enjabonandose], "animacionEnjabonandose");
 		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.muriendose], "animacionMuriendose");
 		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.muerto], "animacionMuerto");
-		GetComponent<Animation> ().AddClip (animacionDragon [22], "animacionRevivir");
-		GetComponent<Animation> ().AddClip (animacionDragon [23], "animacionSaltar");
-		GetComponent<Animation> ().AddClip (animacionDragon [24], "animacionCorrer");
-		GetComponent<Animation> ().AddClip (animacionDragon [25], "animacionRemolonear");
-		GetComponent<Animation> ().AddClip (animacionDragon [26], "animacionBailar");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.revivir], "animacionRevivir");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.saltar], "animacionSaltar");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.correr], "animacionCorrer");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.remolonear], "animacionRemolonear");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.bailar], "animacionBailar");
 		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.fuego], "animacionFuego");
-		GetComponent<Animation> ().AddClip (animacionDragon [29], "animacionVuelo");
-		GetComponent<Animation> ().AddClip (animacionDragon [28], "animacionDanza");
-		GetComponent<Animation> ().AddClip (animacionDragon [30], "animacionPirueta");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.vuelo], "animacionVuelo");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.danza], "animacionDanza");
+		GetComponent<Animation> ().AddClip (animacionDragon [(int)estado.pirueta], "animacionPirueta");
 
 		// SI EL DRAGON ESTA MUERTO...
 		if (PlayerPrefs.GetInt ("YaSeHaMuerto") == 1) {
@@ -106,11 +105,11 @@ public class Dragon : MonoBehaviour {
 			dragonMuerto=true;
 			// The wings are moved to their dead pose through a static, shared by every Dragon
 			// instance.
-			Alas.estadoActual=5;
+			Alas.estadoActual=(int)Alas.estado.morirse;
 			dragonMuerto=true;
 			
 			// MUESTRO VENTANA DRAGON MUERTO:
-			ventanasInterfaz.ventanaActual=9;
+			ventanasInterfaz.ventanaActual=(int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.dragonMuerto;
 		}
 	}
 	
@@ -217,7 +216,7 @@ public class Dragon : MonoBehaviour {
 			// Fire prop appears 3.5 s into the fire state and is destroyed from 5.5 s on; the flag
 			// stops a second copy from spawning each frame.
 			if(fuegoDragon>=3.5f && !fuegoInvocado){
-				Alas.estadoActual=3;
+				Alas.estadoActual=(int)Alas.estado.iddleDesplegadas;
 				
 				GameObject objInvocado = (GameObject)Instantiate(objetoFuego);
 				objInvocado.name="FuegoDragon";
@@ -232,7 +231,7 @@ public class Dragon : MonoBehaviour {
 				fuegoInvocado=true;
 				
 			}else if(fuegoDragon>=5.5f && fuegoInvocado){
-				Alas.estadoActual=4;
+				Alas.estadoActual=(int)Alas.estado.volando;
 				
 				// Destroy is called again every frame after 5.5 s until the state changes; Find
 				// returns null once the prop is gone.
@@ -272,7 +271,7 @@ public class Dragon : MonoBehaviour {
 		if (!GetComponent<Animation> ().isPlaying && dragonNacido == 1 && !continuarAnim) {
 			estadoActual = estadoSiguiente;
 			if(estadoActual==(int)estado.Quieto1){
-				Alas.estadoActual=3;
+				Alas.estadoActual=(int)Alas.estado.iddleDesplegadas;
 			}
 		}
 		
@@ -318,19 +317,19 @@ public class Dragon : MonoBehaviour {
 			GetComponent<Animation> ().Play ("animacionHambriento2");
 			GetComponent<Animation> ().wrapMode = WrapMode.Once;
 			estadoSiguiente = (int)estado.hambriento;
-		} else if (estadoActual == 10) {
+		} else if (estadoActual == (int)estado.abriendoBoca) {
 			GetComponent<Animation> ().Play ("abriendoBoca");
 			GetComponent<Animation> ().wrapMode = WrapMode.Once;
-			estadoSiguiente = 11;
-		} else if (estadoActual == 11) {
+			estadoSiguiente = (int)estado.bocaAbierta;
+		} else if (estadoActual == (int)estado.bocaAbierta) {
 			GetComponent<Animation> ().Play ("bocaAbierta");
 			GetComponent<Animation> ().wrapMode = WrapMode.Loop;
 			estadoSiguiente = (int)estado.Cansado;
-		} else if (estadoActual == 12) {
+		} else if (estadoActual == (int)estado.cerrandoBoca) {
 			GetComponent<Animation> ().Play ("cerrandoBoca");
 			GetComponent<Animation> ().wrapMode = WrapMode.Once;
 			estadoSiguiente = (int)estado.Quieto1;
-		} else if (estadoActual == 13) {
+		} else if (estadoActual == (int)estado.masticando) {
 			GetComponent<Animation> ().Play ("masticando");
 			GetComponent<Animation> ().wrapMode = WrapMode.Once;
 			estadoSiguiente = (int)estado.Quieto1;
@@ -341,18 +340,18 @@ public class Dragon : MonoBehaviour {
 			GetComponent<Animation> ().Play ("animacionAburrido2");
 			GetComponent<Animation> ().wrapMode = WrapMode.Once;
 			estadoSiguiente = (int)estado.aburrido;
-		} else if (estadoActual == 16) {
+		} else if (estadoActual == (int)estado.entrandoDucha) {
 			GetComponent<Animation> ().Play ("animacionEntrarDucha");
 			GetComponent<Animation> ().wrapMode = WrapMode.Once;
-			estadoSiguiente = 17;
-		} else if (estadoActual == 17) {
+			estadoSiguiente = (int)estado.duchandose;
+		} else if (estadoActual == (int)estado.duchandose) {
 			GetComponent<Animation> ().Play ("animacionDuchandose");
 			GetComponent<Animation> ().wrapMode = WrapMode.Loop;
-		} else if (estadoActual == 18) {
+		} else if (estadoActual == (int)estado.terminarDucha) {
 			GetComponent<Animation> ().Play ("animacionTerminarDucha");
 			GetComponent<Animation> ().wrapMode = WrapMode.Once;
 			estadoSiguiente = (int)estado.Quieto1;
-		} else if (estadoActual == 19) {
+		} else if (estadoActual == (int)estado.enjabonandose) {
 			GetComponent<Animation> ().Play ("animacionEnjabonandose");
 			GetComponent<Animation> ().wrapMode = WrapMode.Once;
 			estadoSiguiente = (int)estado.Quieto1;
@@ -364,13 +363,13 @@ public class Dragon : MonoBehaviour {
 			GetComponent<Animation> ().wrapMode = WrapMode.Once;
 
 			// DRAGON QUEDA MUERTO CON LAS ALAS:
-			Alas.estadoActual=5;
+			Alas.estadoActual=(int)Alas.estado.morirse;
 			
 			dragonMuerto=true;
 			PlayerPrefs.SetInt ("YaSeHaMuerto", 1);
 			
 			// MUESTRO VENTANA DRAGON MUERTO:
-			ventanasInterfaz.ventanaActual=9;
+			ventanasInterfaz.ventanaActual=(int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.dragonMuerto;
 
 		} else if (estadoActual == (int)estado.revivir) {
 			GetComponent<Animation> ().Play ("animacionRevivir");
@@ -430,7 +429,7 @@ public class Dragon : MonoBehaviour {
 			if ((estadoActual != (int)estado.Cansado) && (estadoActual!=(int)estado.hambriento) && (estadoActual!=(int)estado.aburrido) && ventanasInterfaz.ventanaActual==0) {
 				if (estadoActual == (int)estado.Quieto1) {
 					estadoActual = (int)estado.Quieto2;
-					Alas.estadoActual=4;
+					Alas.estadoActual=(int)Alas.estado.volando;
 				}
 			} else if ((estadoActual == (int)estado.Cansado) && ventanasInterfaz.ventanaActual==0) {
 				estadoActual = (int)estado.Cansado2;
@@ -510,7 +509,7 @@ public class Dragon : MonoBehaviour {
 			PlayerPrefs.SetInt ("nivelDragon", PlayerPrefs.GetInt ("nivelDragon") + 1);
 			PlayerPrefs.SetInt ("experienciaDragon", PlayerPrefs.GetInt ("experienciaDragon") - requisitoSubirNivel);
 			
-			ventanasInterfaz.ventanaActual=11;
+			ventanasInterfaz.ventanaActual=(int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.subirNivel;
 			
 			// Stats are written as 101, one above the 100 the fields start at.
 			PlayerPrefs.SetInt ("energiaDragon",101);

@@ -50,10 +50,10 @@ public class DragonBebe : MonoBehaviour
 	
 	public int estadoActual;
 	/// <summary>
-	/// Defaults to 1 (Quieto1), so a finished clip falls back to idle until a state sets another
+	/// Defaults to Quieto1, so a finished clip falls back to idle until a state sets another
 	/// successor.
 	/// </summary>
-	public int estadoSiguiente = 1;
+	public int estadoSiguiente = (int)estado.Quieto1;
 	/// <summary>
 	/// 1 means hatched. Any other value blocks the stat-driven states and the clip chaining.
 	/// </summary>
@@ -102,39 +102,38 @@ public class DragonBebe : MonoBehaviour
 		dragonGrande = GameObject.Find("Dragon").GetComponent<Dragon>();
 		
 		GetComponent<Animation>().Stop();
-		GetComponent<Animation>().AddClip(animacionDragon[0], "animacionNacer");
-		GetComponent<Animation>().AddClip(animacionDragon[1], "animacionQuieto");
-		GetComponent<Animation>().AddClip(animacionDragon[2], "animacionIddle1");
-		GetComponent<Animation>().AddClip(animacionDragon[3], "animacionIddle2");
-		GetComponent<Animation>().AddClip(animacionDragon[4], "animacionCansado2");
-		GetComponent<Animation>().AddClip(animacionDragon[5], "animacionAcostarse");
-		GetComponent<Animation>().AddClip(animacionDragon[6], "animacionDormir");
-		GetComponent<Animation>().AddClip(animacionDragon[7], "animacionDespertar");
-		GetComponent<Animation>().AddClip(animacionDragon[8], "animacionHambriento");
-		GetComponent<Animation>().AddClip(animacionDragon[9], "animacionHambriento2");
-		GetComponent<Animation>().AddClip(animacionDragon[10], "abriendoBoca");
-		GetComponent<Animation>().AddClip(animacionDragon[11], "bocaAbierta");
-		GetComponent<Animation>().AddClip(animacionDragon[12], "cerrandoBoca");
-		GetComponent<Animation>().AddClip(animacionDragon[13], "masticando");
-		GetComponent<Animation>().AddClip(animacionDragon[14], "animacionAburrido");
-		GetComponent<Animation>().AddClip(animacionDragon[15], "animacionAburrido2");
-		GetComponent<Animation>().AddClip(animacionDragon[16], "animacionEntrarDucha");
-		GetComponent<Animation>().AddClip(animacionDragon[17], "animacionDuchandose");
-		GetComponent<Animation>().AddClip(animacionDragon[18], "animacionTerminarDucha");
-		GetComponent<Animation>().AddClip(animacionDragon[19], "animacionEnjabonandose");
-		GetComponent<Animation>().AddClip(animacionDragon[20], "animacionMuriendose");
-		GetComponent<Animation>().AddClip(animacionDragon[21], "animacionMuerto");
-		GetComponent<Animation>().AddClip(animacionDragon[22], "animacionRevivir");
-		GetComponent<Animation>().AddClip(animacionDragon[23], "animacionSaltar");
-		GetComponent<Animation>().AddClip(animacionDragon[24], "animacionCorrer");
-		GetComponent<Animation>().AddClip(animacionDragon[25], "animacionRemolonear");
-		GetComponent<Animation>().AddClip(animacionDragon[26], "animacionBailar");
-		GetComponent<Animation>().AddClip(animacionDragon[27], "animacionFuego");
-		// Indices 29 and 28 are swapped against the enum order: vuelo uses clip 29 and danza uses
-		// clip 28.
-		GetComponent<Animation>().AddClip(animacionDragon[29], "animacionVuelo");
-		GetComponent<Animation>().AddClip(animacionDragon[28], "animacionDanza");
-		GetComponent<Animation>().AddClip(animacionDragon[30], "animacionPirueta");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.Nacer], "animacionNacer");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.Quieto1], "animacionQuieto");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.Quieto2], "animacionIddle1");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.Cansado], "animacionIddle2");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.Cansado2], "animacionCansado2");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.acostarse], "animacionAcostarse");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.dormir], "animacionDormir");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.despertar], "animacionDespertar");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.hambriento], "animacionHambriento");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.hambriento2], "animacionHambriento2");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.abriendoBoca], "abriendoBoca");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.bocaAbierta], "bocaAbierta");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.cerrandoBoca], "cerrandoBoca");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.masticando], "masticando");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.aburrido], "animacionAburrido");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.aburrido2], "animacionAburrido2");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.entrandoDucha], "animacionEntrarDucha");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.duchandose], "animacionDuchandose");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.terminarDucha], "animacionTerminarDucha");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.enjabonandose], "animacionEnjabonandose");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.muriendose], "animacionMuriendose");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.muerto], "animacionMuerto");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.revivir], "animacionRevivir");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.saltar], "animacionSaltar");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.correr], "animacionCorrer");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.remolonear], "animacionRemolonear");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.bailar], "animacionBailar");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.fuego], "animacionFuego");
+		// vuelo and danza are added in swapped order.
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.vuelo], "animacionVuelo");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.danza], "animacionDanza");
+		GetComponent<Animation>().AddClip(animacionDragon[(int)estado.pirueta], "animacionPirueta");
 		
 
 	}
@@ -203,9 +202,8 @@ public class DragonBebe : MonoBehaviour
 			// only leads to tired, hungry or bored.
 			if(energia < 5 && hambre < 5 && felicidad < 5)
 			{
-				// 20 is muriendose. If the stats later recover, the last branch turns it into
-				// revivir.
-				estadoActual = 20;
+				// If the stats later recover, the last branch turns it into revivir.
+				estadoActual = (int)estado.muriendose;
 				
 	
 				if(PlayerPrefs.GetInt("HaEmpezadoMorir") == 0)

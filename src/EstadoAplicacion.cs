@@ -63,7 +63,7 @@ public class EstadoAplicacion : MonoBehaviour {
 					}
 
 					if(tiempoActualInt >= (tiempMiliInt + 100)){
-						GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual = 15;
+						GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual = (int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.ventanaActualizar;
 
 						PlayerPrefs.SetString("FechaIntentoActualizar", string.Empty + tiempoActualInt);
 

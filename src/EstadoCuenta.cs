@@ -25,7 +25,7 @@ public class EstadoCuenta : MonoBehaviour {
 	void Update(){
 		// si la cuenta esta bloqueada poner la ventana ban
 		if(controlCuentaBaneada || PlayerPrefs.GetInt("cuentaBloqueadaTemporal") == 1){
-			GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual = 19;
+			GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual = (int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.cuentaBloqueada;
 		}
 	}
 
@@ -44,14 +44,14 @@ public class EstadoCuenta : MonoBehaviour {
 				// desbloquear
 				if(int.Parse(hs_get.text) == 0){
 					PlayerPrefs.SetInt("cuentaBloqueadaTemporal", 0);
-					if(GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual == 19){
+					if(GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual == (int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.cuentaBloqueada){
 						GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual = 0;
 					}
 				}
 				// bloquear
 				else if (int.Parse(hs_get.text) == 1){
 					controlCuentaBaneada = true;
-					GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual = 19;
+					GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual = (int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.cuentaBloqueada;
 					PlayerPrefs.SetInt("cuentaBloqueadaTemporal", 1);
 				}
 				

@@ -34,7 +34,7 @@ public class MensajesAdmin : MonoBehaviour {
 			Debug.Log("Fallo de servidor: " + hs_get.error );
 		} else if (hs_get.text != string.Empty && hs_get.text != " " && hs_get.text != null ) {
 			VoxelBusters.NativePlugins.VentanasInterfaz controlVentanas = GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>();
-			controlVentanas.ventanaActual = 18;
+			controlVentanas.ventanaActual = (int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.ventanaVariable;
 			controlVentanas.tituloVentanaVariable = Traductor.traducir("Message from an Admin", "Mensaje de un Administrador");
 			controlVentanas.textoVentanaVariable = hs_get.text;
 			Debug.Log("Texto del Administrador Recivido Correctamente");

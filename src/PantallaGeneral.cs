@@ -54,44 +54,44 @@ public class PantallaGeneral : MonoBehaviour {
 					// Skills 1 to 4 need 10, 20, 30 and 50 energy and give 15, 25, 35 and 45
 					// happiness. Every skill costs 5 energy and 5 hunger.
 					if(i==1){
-						if(dragon.estadoActual!=28 && PlayerPrefs.GetInt("energiaDragon")>=10){
-							Alas.estadoActual=3;
-							dragon.estadoActual=28;
+						if(dragon.estadoActual!=(int)Dragon.estado.danza && PlayerPrefs.GetInt("energiaDragon")>=10){
+							Alas.estadoActual=(int)Alas.estado.iddleDesplegadas;
+							dragon.estadoActual=(int)Dragon.estado.danza;
 							PlayerPrefs.SetInt("felicidadDragon",PlayerPrefs.GetInt("felicidadDragon")+15);
 							PlayerPrefs.SetInt("energiaDragon",PlayerPrefs.GetInt("energiaDragon")-5);
 							PlayerPrefs.SetInt("hambreDragon",PlayerPrefs.GetInt("hambreDragon")-5);
-						}else if(PlayerPrefs.GetInt("energiaDragon")<10 && dragon.estadoActual!=28){
-							MensajesAyuda.mostrarMensaje(0,4);
+						}else if(PlayerPrefs.GetInt("energiaDragon")<10 && dragon.estadoActual!=(int)Dragon.estado.danza){
+							MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.cansado,4);
 						}
 					}else if(i==2){
-						if(dragon.estadoActual!=30 && PlayerPrefs.GetInt("energiaDragon")>=20){
-							Alas.estadoActual=4;
-							dragon.estadoActual=30;
+						if(dragon.estadoActual!=(int)Dragon.estado.pirueta && PlayerPrefs.GetInt("energiaDragon")>=20){
+							Alas.estadoActual=(int)Alas.estado.volando;
+							dragon.estadoActual=(int)Dragon.estado.pirueta;
 							PlayerPrefs.SetInt("felicidadDragon",PlayerPrefs.GetInt("felicidadDragon")+25);
 							PlayerPrefs.SetInt("energiaDragon",PlayerPrefs.GetInt("energiaDragon")-5);
 							PlayerPrefs.SetInt("hambreDragon",PlayerPrefs.GetInt("hambreDragon")-5);
-						}else if(PlayerPrefs.GetInt("energiaDragon")<20 && dragon.estadoActual!=30){
-							MensajesAyuda.mostrarMensaje(0,4);
+						}else if(PlayerPrefs.GetInt("energiaDragon")<20 && dragon.estadoActual!=(int)Dragon.estado.pirueta){
+							MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.cansado,4);
 						}
 					}else if(i==3){
-						if(dragon.estadoActual!=29 && PlayerPrefs.GetInt("energiaDragon")>=30){
-							Alas.estadoActual=4;
-							dragon.estadoActual=29;
+						if(dragon.estadoActual!=(int)Dragon.estado.vuelo && PlayerPrefs.GetInt("energiaDragon")>=30){
+							Alas.estadoActual=(int)Alas.estado.volando;
+							dragon.estadoActual=(int)Dragon.estado.vuelo;
 							PlayerPrefs.SetInt("felicidadDragon",PlayerPrefs.GetInt("felicidadDragon")+35);
 							PlayerPrefs.SetInt("energiaDragon",PlayerPrefs.GetInt("energiaDragon")-5);
 							PlayerPrefs.SetInt("hambreDragon",PlayerPrefs.GetInt("hambreDragon")-5);
-						}else if(PlayerPrefs.GetInt("energiaDragon")<30 && dragon.estadoActual!=29){
-							MensajesAyuda.mostrarMensaje(0,4);
+						}else if(PlayerPrefs.GetInt("energiaDragon")<30 && dragon.estadoActual!=(int)Dragon.estado.vuelo){
+							MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.cansado,4);
 						}
 					}else if(i==4){
-						if(dragon.estadoActual!=27 && PlayerPrefs.GetInt("energiaDragon")>=50){
-							Alas.estadoActual=4;
-							dragon.estadoActual=27;
+						if(dragon.estadoActual!=(int)Dragon.estado.fuego && PlayerPrefs.GetInt("energiaDragon")>=50){
+							Alas.estadoActual=(int)Alas.estado.volando;
+							dragon.estadoActual=(int)Dragon.estado.fuego;
 							PlayerPrefs.SetInt("felicidadDragon",PlayerPrefs.GetInt("felicidadDragon")+45);
 							PlayerPrefs.SetInt("energiaDragon",PlayerPrefs.GetInt("energiaDragon")-5);
 							PlayerPrefs.SetInt("hambreDragon",PlayerPrefs.GetInt("hambreDragon")-5);
-						}else if(PlayerPrefs.GetInt("energiaDragon")<50 && dragon.estadoActual!=27){
-							MensajesAyuda.mostrarMensaje(0,4);
+						}else if(PlayerPrefs.GetInt("energiaDragon")<50 && dragon.estadoActual!=(int)Dragon.estado.fuego){
+							MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.cansado,4);
 						}
 					}
 					// This is set on every press, even when the skill was refused or is already
@@ -111,9 +111,9 @@ public class PantallaGeneral : MonoBehaviour {
 		if(dragon.dragonNacido==1){
 
 			// Changing rooms is blocked while the lamp is on, while shower water, bubbles or foam
-			// exist, in dragon states 25 and 26, and while any window is open.
+			// exist, while the dragon lazes or dances, and while any window is open.
 			if(interfazPrinc.estadoLampara==0 && !GameObject.Find("DuchaAgua") && !GameObject.Find("Burbujas") && !GameObject.Find("Espuma")
-			   &&  dragon.estadoActual!=26 && dragon.estadoActual!=25 && ventanasInterfaz.ventanaActual==0){
+			   &&  dragon.estadoActual!=(int)Dragon.estado.bailar && dragon.estadoActual!=(int)Dragon.estado.remolonear && ventanasInterfaz.ventanaActual==0){
 				if(GUI.Button(new Rect(170, 140, 110, 100), string.Empty,estiloEnBlanco)){
 					interfazPrinc.salaActual--;
 					interfazPrinc.objetoSeleccionado=0;
@@ -162,16 +162,16 @@ public class PantallaGeneral : MonoBehaviour {
 					//Tienda: empieza en la lista de salas
 					ventanasInterfaz.navegadorVentanaActual=0;
 					ventanasInterfaz.ventanaTiendaActual=-1;
-					ventanasInterfaz.ventanaActual=2;
+					ventanasInterfaz.ventanaActual=(int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.Tienda;
 				}
 				if(GUI.Button(new Rect(25, 210, 160, 70),string.Empty,estiloEnBlanco)){
 					//Objetos comprados de la sala actual
 					ventanasInterfaz.navegadorVentanaActual=0;
 					ventanasInterfaz.ventanaTiendaActual=interfazPrinc.salaActual;
-					ventanasInterfaz.ventanaActual=3;
+					ventanasInterfaz.ventanaActual=(int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.Complementos;
 				}
 				if(GUI.Button(new Rect(465, 150, 160, 70),string.Empty,estiloEnBlanco)){
-					ventanasInterfaz.ventanaActual=12;
+					ventanasInterfaz.ventanaActual=(int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.verNivelActual;
 				}
 			}
 
@@ -190,14 +190,14 @@ public class PantallaGeneral : MonoBehaviour {
 
 
 			if(GUI.Button(new Rect(10, 355, 90, 75),string.Empty,estiloEnBlanco)){
-				ventanasInterfaz.ventanaActual=20;
+				ventanasInterfaz.ventanaActual=(int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.comprarCoins;
 			}
 			if(GUI.Button(new Rect(10, 440, 90, 75),string.Empty,estiloEnBlanco)){
 				print(Application.persistentDataPath);
 				// The name uses a two-digit year, month, day, hour, minutes and seconds.
 				string nombreCaptura="DragonVirtual"+System.DateTime.Now.ToString("yyMMddHHmmss")+".jpg";
 				Application.CaptureScreenshot(nombreCaptura);
-				MensajesAyuda.mostrarMensaje(5,4);
+				MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.imagen,4);
 				Debug.Log("Imagen Guardada Correctamente");
 			}
 
@@ -238,24 +238,24 @@ public class PantallaGeneral : MonoBehaviour {
 		// only when all three values are below 10.
 		if(interfazPrinc.salaActual==3){
 			if(PlayerPrefs.GetInt("felicidadDragon")<10 || PlayerPrefs.GetInt("energiaDragon")<10){
-				MensajesAyuda.mostrarMensaje(3,4);
+				MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.ducha,4);
 			}
 		}
 		if(interfazPrinc.salaActual==4){
 			if(PlayerPrefs.GetInt("felicidadDragon")<10 && PlayerPrefs.GetInt("energiaDragon")<10 &&
 			   PlayerPrefs.GetInt("hambreDragon")<10){
-				MensajesAyuda.mostrarMensaje(4,4);
+				MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.enfermo,4);
 			}
 		}
 		if(interfazPrinc.salaActual==2){
 			// Room 2 asks to play only if energy is at least 5.
 			if(PlayerPrefs.GetInt("felicidadDragon")<10 && PlayerPrefs.GetInt("energiaDragon")>=5){
-				MensajesAyuda.mostrarMensaje(2,4);
+				MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.aburrido,4);
 			}
 		}
 		if(interfazPrinc.salaActual==1){
 			if(PlayerPrefs.GetInt("hambreDragon")<10){
-				MensajesAyuda.mostrarMensaje(1,4);
+				MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.hambre,4);
 			}
 		}
 	}

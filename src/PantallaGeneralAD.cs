@@ -63,24 +63,24 @@ public class PantallaGeneralAD : MonoBehaviour {
 				if(GUI.Button(new Rect(rectasHabilidades[numeroHabilidad].x+10,rectasHabilidades[numeroHabilidad].y+3,55,55),
 				              texturasObjetos[i],estiloEnBlanco)){
 					if(i==0){
-						if(dragon.estadoActual!=28 ){
-							Alas.estadoActual=3;
-							dragon.estadoActual=28;
+						if(dragon.estadoActual!=(int)Dragon.estado.danza ){
+							Alas.estadoActual=(int)Alas.estado.iddleDesplegadas;
+							dragon.estadoActual=(int)Dragon.estado.danza;
 						}
 					}else if(i==1){
-						if(dragon.estadoActual!=30){
-							Alas.estadoActual=4;
-							dragon.estadoActual=30;
+						if(dragon.estadoActual!=(int)Dragon.estado.pirueta){
+							Alas.estadoActual=(int)Alas.estado.volando;
+							dragon.estadoActual=(int)Dragon.estado.pirueta;
 						}
 					}else if(i==2){
-						if(dragon.estadoActual!=29){
-							Alas.estadoActual=4;
-							dragon.estadoActual=29;
+						if(dragon.estadoActual!=(int)Dragon.estado.vuelo){
+							Alas.estadoActual=(int)Alas.estado.volando;
+							dragon.estadoActual=(int)Dragon.estado.vuelo;
 						}
 					}else if(i==3){
-						if(dragon.estadoActual!=27){
-							Alas.estadoActual=4;
-							dragon.estadoActual=27;
+						if(dragon.estadoActual!=(int)Dragon.estado.fuego){
+							Alas.estadoActual=(int)Alas.estado.volando;
+							dragon.estadoActual=(int)Dragon.estado.fuego;
 						}
 					}
 					dragon.continuarAnim=true;
@@ -105,7 +105,7 @@ public class PantallaGeneralAD : MonoBehaviour {
 			print(Application.persistentDataPath);
 			string nombreCaptura="DragonVirtual"+System.DateTime.Now.ToString("yyMMddHHmmss")+".jpg";
 			Application.CaptureScreenshot(nombreCaptura);
-			MensajesAyuda.mostrarMensaje(5,4);
+			MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.imagen,4);
 			Debug.Log("Imagen Guardada Correctamente");
 		}
 		

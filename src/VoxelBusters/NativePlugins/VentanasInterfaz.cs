@@ -336,7 +336,7 @@ public class VentanasInterfaz : Billing
             //Esto es (X) Para cerrar (Vale para todos los casos excepto en Dragon muerto o Cuenta bloqueada)
             if (ventanaActual != 0 && ventanaActual != (int)ventanas.dragonMuerto)
             {
-                if (dragon.estadoActual != 21 && ventanaActual != (int)ventanas.cuentaBloqueada)
+                if (dragon.estadoActual != (int)Dragon.estado.muerto && ventanaActual != (int)ventanas.cuentaBloqueada)
                 {
                     if (GUI.Button(new Rect(515, 201, 70, 70), "", estiloEnBlanco))
                     {
@@ -877,7 +877,7 @@ public class VentanasInterfaz : Billing
                     }
                     else
                     {
-                        MensajesAyuda.mostrarMensaje(0, 4f);
+                        MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.cansado, 4f);
                     }
                 }
                 cont3++;
@@ -1335,7 +1335,7 @@ public class VentanasInterfaz : Billing
                 PlayerPrefs.SetInt("energiaDragon", 100);
                 PlayerPrefs.SetInt("hambreDragon", 100);
 
-                dragon.estadoActual = 22;
+                dragon.estadoActual = (int)Dragon.estado.revivir;
             }
             else
             {
