@@ -10,19 +10,19 @@ public class Comentar : MonoBehaviour {
 		string tiempoActual = DateTime.Now.ToString("yyMMddHH");
 		int tiempoActualInt = int.Parse(tiempoActual);
 
-		int tiempMiliInt;
+		int fechaIntentoInt;
 		try{
-			tiempMiliInt = int.Parse(PlayerPrefs.GetString("FechaIntentoComentar"));
+			fechaIntentoInt = int.Parse(PlayerPrefs.GetString("FechaIntentoComentar"));
 		} catch {
-			tiempMiliInt = tiempoActualInt + 1;
+			fechaIntentoInt = tiempoActualInt + 1;
 			PlayerPrefs.SetString("FechaIntentoComentar", string.Empty + tiempoActualInt);
 		}
 
-		if(tiempMiliInt < 1001){
-			tiempMiliInt = tiempoActualInt + 1;
+		if(fechaIntentoInt < 1001){
+			fechaIntentoInt = tiempoActualInt + 1;
 		}
 
-		if(tiempoActualInt >= (tiempMiliInt + 1000)){
+		if(tiempoActualInt >= (fechaIntentoInt + 1000)){
 			GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual = (int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.ventanaComentar;
 
 			PlayerPrefs.SetString("FechaIntentoComentar", string.Empty + tiempoActualInt);

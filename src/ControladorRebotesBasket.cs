@@ -8,7 +8,7 @@ public class ControladorRebotesBasket : MonoBehaviour {
 	private bool firstTimeVelocitySave = false;
 	private Vector3 savedVelocity;
 	private ControladorTouchBasket controladorTouch;
-	private GameObject ArbitroControl;
+	private GameObject objetoArbitro;
 	private ArbitroControlBasket arbitroControl;
 	public int puntuacionBalon; //puntuacion del balon
 	public GameObject efectoCanastasDeCinco;
@@ -17,8 +17,8 @@ public class ControladorRebotesBasket : MonoBehaviour {
 	public float BounceRate = 1.5f;
 
 	void Start(){
-		ArbitroControl = GameObject.Find("ArbitroControl");
-		arbitroControl = ArbitroControl.GetComponent<ArbitroControlBasket>();
+		objetoArbitro = GameObject.Find("ArbitroControl");
+		arbitroControl = objetoArbitro.GetComponent<ArbitroControlBasket>();
 
 		controladorTouch = gameObject.GetComponent<ControladorTouchBasket>();
 		sonido5Seguidos = GameObject.Find("Sonido5Seguidos");

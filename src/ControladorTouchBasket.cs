@@ -26,13 +26,13 @@ public class ControladorTouchBasket : MonoBehaviour {
 	private bool lanzamientoIniciado = false,velocidadDerecha = false,velocidadIzquierda = false,velocidadArriba = false, velocidadAbajo = false;
 	private float fuerzaEnX,fuerzaEnY,fuerzaEnZ,renovarFuerzas;
 	private float fuerVelX;
-	private GameObject ArbitroControl;
+	private GameObject objetoArbitro;
 	private ArbitroControlBasket arbitroControl;
 
 	// Use this for initialization
 	void Start () {
-		ArbitroControl = GameObject.Find("ArbitroControl");
-		arbitroControl = ArbitroControl.GetComponent<ArbitroControlBasket>();
+		objetoArbitro = GameObject.Find("ArbitroControl");
+		arbitroControl = objetoArbitro.GetComponent<ArbitroControlBasket>();
 	}
 	
 	// Update is called once per frame

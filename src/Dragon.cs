@@ -468,9 +468,9 @@ public class Dragon : MonoBehaviour {
 		
 		estadoActual = (int)estado.Quieto1;
 		
-		GameObject geomethryDragon = GameObject.Find ("CamaraGiratoria");
+		GameObject camaraGiratoria = GameObject.Find ("CamaraGiratoria");
 		// Turns the camera rig to a fixed yaw once the egg is gone.
-		geomethryDragon.transform.rotation = Quaternion.Euler (0f, 43.47261f, 0f);
+		camaraGiratoria.transform.rotation = Quaternion.Euler (0f, 43.47261f, 0f);
 		dragonNacido = 1;
 		
 		Destroy(GameObject.Find("huevo"));

@@ -295,9 +295,9 @@ public class DragonBebe : MonoBehaviour
 		
 			foreach(Touch touch in Input.touches) 
 			{
-				Ray ray2 = Camera.main.ScreenPointToRay(touch.position);
+				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit;
-				if(touch.phase == TouchPhase.Began && Physics.Raycast(ray2, out hit))
+				if(touch.phase == TouchPhase.Began && Physics.Raycast(ray, out hit))
 				{
 					// Sends DragonTouch to whatever object the ray hits, not only this dragon. The
 					// receiver must have that method or Unity logs an error.

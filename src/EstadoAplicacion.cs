@@ -55,14 +55,14 @@ public class EstadoAplicacion : MonoBehaviour {
 					string tiempoActual = DateTime.Now.ToString("yyMMddHH");
 					int tiempoActualInt = int.Parse(tiempoActual);
 
-					int tiempMiliInt;
+					int fechaIntentoInt;
 					try{
-						tiempMiliInt = int.Parse(PlayerPrefs.GetString("FechaIntentoActualizar"));
+						fechaIntentoInt = int.Parse(PlayerPrefs.GetString("FechaIntentoActualizar"));
 					} catch {
-						tiempMiliInt = 0;
+						fechaIntentoInt = 0;
 					}
 
-					if(tiempoActualInt >= (tiempMiliInt + 100)){
+					if(tiempoActualInt >= (fechaIntentoInt + 100)){
 						GameObject.Find("VentanasInterfaz").GetComponent<VoxelBusters.NativePlugins.VentanasInterfaz>().ventanaActual = (int)VoxelBusters.NativePlugins.VentanasInterfaz.ventanas.ventanaActualizar;
 
 						PlayerPrefs.SetString("FechaIntentoActualizar", string.Empty + tiempoActualInt);
@@ -70,7 +70,7 @@ public class EstadoAplicacion : MonoBehaviour {
 						Debug.Log("--> Enviada la señal de Comentar Aplicacion");
 					} else {
 						Debug.Log("--> Tiempo para ver el estado de la aplicacion: " +
-							"Fecha Guardada + 100(" + (tiempMiliInt + 100) + ") - Fecha Actual(" + tiempoActualInt + ") Quedan: (" + ((double)(tiempMiliInt + 100) - (double)tiempoActualInt).ToString("#.##") + " horas)");
+							"Fecha Guardada + 100(" + (fechaIntentoInt + 100) + ") - Fecha Actual(" + tiempoActualInt + ") Quedan: (" + ((double)(fechaIntentoInt + 100) - (double)tiempoActualInt).ToString("#.##") + " horas)");
 					}
 				}
 				estadoAplicacion = int.Parse(infoContenidoComprobar[0]);

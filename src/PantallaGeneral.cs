@@ -43,12 +43,12 @@ public class PantallaGeneral : MonoBehaviour {
 		// rectasHabilidades, and slot 0 is a placeholder, so at most four skills can show.
 		for(int i=1;i<interfazPrinc.texturasObjetos[5].Length;i++){
 			if(interfazPrinc.compradosObjetos[5][i]>0){
-				Color importeHab=GUI.color;
-				importeHab.a=0.8f;
-				GUI.color=importeHab;
+				Color colorHabilidad=GUI.color;
+				colorHabilidad.a=0.8f;
+				GUI.color=colorHabilidad;
 				GUI.DrawTexture(rectasHabilidades[numeroHabilidad],magias);
-				importeHab.a=1;
-				GUI.color=importeHab;
+				colorHabilidad.a=1;
+				GUI.color=colorHabilidad;
 				if(GUI.Button(new Rect(rectasHabilidades[numeroHabilidad].x+10,rectasHabilidades[numeroHabilidad].y+3,55,55),
 				              interfazPrinc.texturasObjetos[5][i],estiloEnBlanco) && interfazPrinc.estadoLampara==0){
 					// Skills 1 to 4 need 10, 20, 30 and 50 energy and give 15, 25, 35 and 45

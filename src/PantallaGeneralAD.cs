@@ -52,12 +52,12 @@ public class PantallaGeneralAD : MonoBehaviour {
 		// entries.
 		for(int i=0;i<texturasObjetos.Length;i++){
 			if(datosDragon.compradosObjetos[5][i+1]>0){
-				Color importeHab=GUI.color;
-				importeHab.a=0.8f;
-				GUI.color=importeHab;
+				Color colorHabilidad=GUI.color;
+				colorHabilidad.a=0.8f;
+				GUI.color=colorHabilidad;
 				GUI.DrawTexture(rectasHabilidades[numeroHabilidad],magias);
-				importeHab.a=1;
-				GUI.color=importeHab;
+				colorHabilidad.a=1;
+				GUI.color=colorHabilidad;
 				// This friend's-pet view plays the skill animation with no energy check and no
 				// change to the stored values.
 				if(GUI.Button(new Rect(rectasHabilidades[numeroHabilidad].x+10,rectasHabilidades[numeroHabilidad].y+3,55,55),

@@ -395,11 +395,11 @@ public class VentanasInterfaz : Billing
 
         if (ventanaTiendaActual == -1)
         {
-            int cont2 = 0;
+            int contadorTotal = 0;
             GUILayout.BeginVertical();
             for (int i = 0; i < interfazPrinc.nombresSalas.Length; i++)
             {
-                if (cont2 == 0)
+                if (contadorTotal == 0)
                 {
                     GUILayout.BeginHorizontal();
                 }
@@ -412,11 +412,11 @@ public class VentanasInterfaz : Billing
                     navegadorVentanaActual++;
                 }
 
-                cont2++;
-                if (cont2 >= 3)
+                contadorTotal++;
+                if (contadorTotal >= 3)
                 {
                     GUILayout.EndHorizontal();
-                    cont2 = 0;
+                    contadorTotal = 0;
                 }
                 else
                 {
@@ -825,10 +825,10 @@ public class VentanasInterfaz : Billing
         {
             GUILayout.BeginVertical();
 
-            int cont3 = 0;
+            int contadorTotal = 0;
             for (int i = 0; i < juegosDisponibles.Length; i++)
             {
-                if (cont3 == 0)
+                if (contadorTotal == 0)
                 {
                     GUILayout.BeginHorizontal();
                 }
@@ -880,22 +880,22 @@ public class VentanasInterfaz : Billing
                         MensajesAyuda.mostrarMensaje((int)MensajesAyuda.mensajes.cansado, 4f);
                     }
                 }
-                cont3++;
-                if (cont3 >= 3)
+                contadorTotal++;
+                if (contadorTotal >= 3)
                 {
                     GUILayout.EndHorizontal();
-                    cont3 = 0;
+                    contadorTotal = 0;
                 }
                 else
                 {
                     if (i == juegosDisponibles.Length - 1)
                     {
-                        if (cont3 == 1)
+                        if (contadorTotal == 1)
                         {
                             GUILayout.Button(texturaVacia, "EstilosIconosTienda");
                             GUILayout.Button(texturaVacia, "EstilosIconosTienda");
                         }
-                        else if (cont3 == 2)
+                        else if (contadorTotal == 2)
                         {
                             GUILayout.Button(texturaVacia, "EstilosIconosTienda");
                         }
