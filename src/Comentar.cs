@@ -7,8 +7,7 @@ public class Comentar : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		string tiempoActual = DateTime.Now.ToString("yyMMddHH");
-		int tiempoActualInt = int.Parse(tiempoActual);
+		int tiempoActualInt = int.Parse(DateTime.Now.ToString("yyMMddHH"));
 
 		int fechaIntentoInt;
 		try{

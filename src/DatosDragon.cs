@@ -80,8 +80,7 @@ public class DatosDragon : MonoBehaviour {
 				for(int i = 1; i < infoContenidoComprobar.Length; i++){
 
 						try{
-					string[] informacionObjeto = new string[3];
-						informacionObjeto = infoContenidoComprobar[i].Split('|');
+					string[] informacionObjeto = infoContenidoComprobar[i].Split('|');
 						string campoBasedatos = informacionObjeto[0];
 						string contenidoCampoBaseDatos = informacionObjeto[2];
 						

@@ -52,8 +52,7 @@ public class EstadoAplicacion : MonoBehaviour {
 					print("si");
 
 					// ACTIVAR VENTANA DE QUE TIENE QUE COMENTAR
-					string tiempoActual = DateTime.Now.ToString("yyMMddHH");
-					int tiempoActualInt = int.Parse(tiempoActual);
+					int tiempoActualInt = int.Parse(DateTime.Now.ToString("yyMMddHH"));
 
 					int fechaIntentoInt;
 					try{
@@ -70,7 +69,7 @@ public class EstadoAplicacion : MonoBehaviour {
 						Debug.Log("--> Enviada la señal de Comentar Aplicacion");
 					} else {
 						Debug.Log("--> Tiempo para ver el estado de la aplicacion: " +
-							"Fecha Guardada + 100(" + (fechaIntentoInt + 100) + ") - Fecha Actual(" + tiempoActualInt + ") Quedan: (" + ((double)(fechaIntentoInt + 100) - (double)tiempoActualInt).ToString("#.##") + " horas)");
+							"Fecha Guardada + 100(" + (fechaIntentoInt + 100) + ") - Fecha Actual(" + tiempoActualInt + ") Quedan: (" + (fechaIntentoInt + 100 - tiempoActualInt).ToString("#.##") + " horas)");
 					}
 				}
 				estadoAplicacion = int.Parse(infoContenidoComprobar[0]);

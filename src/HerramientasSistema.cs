@@ -17,10 +17,7 @@ public class HerramientasSistema : MonoBehaviour {
 
 	// Reemplazar Comillas para que no se coportan mal en la insercion de textos en la base de datos mysql
 	public static string ReemplazarCaracteres(string cadena){
-		string cad_res;
-
-		cad_res = cadena.Replace('\'','"'); // De simple a doble
-		return cad_res;
+		return cadena.Replace('\'','"'); // De simple a doble
 	}
 
 

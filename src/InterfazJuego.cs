@@ -101,7 +101,7 @@ public class InterfazJuego : MonoBehaviour {
 				PlayerPrefs.SetInt("experienciaDragon", PlayerPrefs.GetInt("experienciaDragon")+(PlayerPrefs.GetInt("nivelDragon")*6));
 				gameOverLanzado = true;
 			}
-			GUI.DrawTexture(new Rect(0 , 0, 320, 480), texturaGameOver);
+			GUI.DrawTexture(new Rect(0 , 0, originalWidth, originalHeight), texturaGameOver);
 
 			string descTipo = "";
 			if (Application.loadedLevelName == "esquivar"){
@@ -137,7 +137,7 @@ public class InterfazJuego : MonoBehaviour {
 	    // Mostrar las pistas por pantalla
         if (tiempoCargando > 0)
         {
-			GUI.DrawTexture(new Rect(0, 0, 320, 480), fondoCargando);
+			GUI.DrawTexture(new Rect(0, 0, originalWidth, originalHeight), fondoCargando);
             // This counts OnGUI calls rather than time, so it still advances with timeScale at 0;
             // starting from 0.05, the load fires on the fifth increment.
             tiempoCargando++;
