@@ -250,41 +250,41 @@ GUI.matrix = svMat; // restore matrix
 	
 	bool ValidarFormulario()
 	{
-		bool corregir = true;
-		string adivertencias = string.Empty;
+		bool correcto = true;
+		string advertencias = string.Empty;
 		mensajeEstadoerror = Traductor.traducir(new string[]{"Testing Data","Comprobando Datos"});
 		scrollPosition.x = 0;
 	scrollPosition.y = 0;
 		
 		if (contrasena == string.Empty || contrasena == null)
 		{
-			adivertencias += Traductor.traducir(new string[]{"- Enter your correct password\n","- Introduce una contrasenia valida\n"});
-			corregir = false;
+			advertencias += Traductor.traducir(new string[]{"- Enter your correct password\n","- Introduce una contrasenia valida\n"});
+			correcto = false;
 		}
 		if (correo == string.Empty || correo == null)
 		{
-			adivertencias += Traductor.traducir(new string[]{"- Enter your email\n","- Introduce un Nombre de Dragon valido\n"});
-			corregir = false;
+			advertencias += Traductor.traducir(new string[]{"- Enter your email\n","- Introduce un Nombre de Dragon valido\n"});
+			correcto = false;
 		}
 		
 		if (contrasena.Contains("|") || contrasena.Contains("-"))
 		{
-			adivertencias += Traductor.traducir(new string[]{"- There are Invalid Characters on Password\n","- Hay caracteres invalidos en la Contraseña\n"});
-			corregir = false;
+			advertencias += Traductor.traducir(new string[]{"- There are Invalid Characters on Password\n","- Hay caracteres invalidos en la Contraseña\n"});
+			correcto = false;
 		}
 		if (correo.Contains("|") || correo.Contains("-"))
 		{
-			adivertencias += Traductor.traducir(new string[]{"- There are Invalid Characters on Dragon Name\n","- Hay caracteres invalidos en el Nombre de Dragon\n"});
-			corregir = false;
+			advertencias += Traductor.traducir(new string[]{"- There are Invalid Characters on Dragon Name\n","- Hay caracteres invalidos en el Nombre de Dragon\n"});
+			correcto = false;
 		}
 		
 		
 		
 		
 		
-		mensajeEstadoerror = adivertencias;
+		mensajeEstadoerror = advertencias;
 		
-		return corregir;
+		return correcto;
 	}
 	
 	void VentanaCrearPerfil(int windowID)

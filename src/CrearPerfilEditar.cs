@@ -74,7 +74,7 @@ public class CrearPerfilEditar : MonoBehaviour {
 
 			if (doWindow0) 
 			{
-				windowRect0= GUI.Window(0, windowRect0, ventanaCrearPerfil, string.Empty);
+				windowRect0= GUI.Window(0, windowRect0, ventanaEditarPerfil, string.Empty);
 				GUI.BeginGroup(new Rect(0, 0, 340, 480));
 				GUI.EndGroup();
 			}
@@ -161,11 +161,11 @@ public class CrearPerfilEditar : MonoBehaviour {
 		PlayerPrefs.SetString("correo", correo);
 		PlayerPrefs.SetString("pais", pais);
 		
-		StartCoroutine(CrearNuevaCuenta());
+		StartCoroutine(EditarCuentaExistente());
 	}
 
 	bool ValidarFormulario () {
-		bool valorFuncion = true;
+		bool correcto = true;
 		string mensajeAMostrarAlUsuario = string.Empty;
 		mensajeEstadoerror = Traductor.traducir(new string[] { "Testing Data", "Comprobando Datos", });
 		
@@ -175,28 +175,28 @@ public class CrearPerfilEditar : MonoBehaviour {
 		
 		if(usuario==string.Empty || usuario==null){
 			mensajeAMostrarAlUsuario += Traductor.traducir(new string[] { "- Enter your user name" + "\n", "- Introduce un nombre de usuario" + "\n", });
-			valorFuncion = false;
+			correcto = false;
 		}
 		if(contrasena==string.Empty || contrasena==null){
 			mensajeAMostrarAlUsuario += Traductor.traducir(new string[] { "- Enter your correct password" + "\n", "- Introduce una contrasenia valida" + "\n", });
-			valorFuncion = false;
+			correcto = false;
 		}
 		if(correo==string.Empty || correo==null){
 			mensajeAMostrarAlUsuario += Traductor.traducir(new string[] { "- Enter a valid Dragon Name" + "\n", "- Introduce un nombre de Dragon valido" + "\n", });
-			valorFuncion = false;
+			correcto = false;
 		}
 		if(pais==string.Empty || pais==null){
 			mensajeAMostrarAlUsuario += Traductor.traducir(new string[] { "- Enter your Country / State" + "\n", "- Introduce un pais valido" + "\n", });
-			valorFuncion = false;
+			correcto = false;
 		}
 		
-		Debug.Log(valorFuncion);
+		Debug.Log(correcto);
 		
 		mensajeEstadoerror = mensajeAMostrarAlUsuario;
-		return valorFuncion;
+		return correcto;
 	}
 	
-	void ventanaCrearPerfil (int windowID) {
+	void ventanaEditarPerfil (int windowID) {
 		GUILayout.BeginVertical();
 		GUILayout.BeginHorizontal();
 		scrollPosition = GUILayout.BeginScrollView(scrollPosition);
@@ -238,7 +238,7 @@ public class CrearPerfilEditar : MonoBehaviour {
 		GUILayout.EndVertical();
 	}
 	
-	IEnumerator CrearNuevaCuenta (){
+	IEnumerator EditarCuentaExistente (){
 		WWW hs_get = new WWW(editarCuentaExistente +
                              "&usuario=" + WWW.EscapeURL(usuario) + "&password=" + WWW.EscapeURL(contrasena) +
                              "&correo=" + WWW.EscapeURL(correo) + "&pais=" + WWW.EscapeURL(pais));
