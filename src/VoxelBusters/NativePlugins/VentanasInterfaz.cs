@@ -588,7 +588,7 @@ public class VentanasInterfaz : Billing
                                     {
                                         try
                                         {
-                                            string nomFab = nombresComplementos[h];
+                                            string nombreComplementoActual = nombresComplementos[h];
 
                                             if (contFil == 0)
                                             {
@@ -598,9 +598,9 @@ public class VentanasInterfaz : Billing
 
                                             if (GUILayout.Button(interfazPrinc.texturasComplementos[h], "EstilosIconosTienda"))
                                             {
-                                                objetoVentanaComplementos = nomFab;
+                                                objetoVentanaComplementos = nombreComplementoActual;
                                             }
-                                            GUILayout.Label(nomFab, "CampoComprarObjetoTitulo2");
+                                            GUILayout.Label(nombreComplementoActual, "CampoComprarObjetoTitulo2");
 
                                             GUILayout.EndVertical();
 
@@ -767,7 +767,7 @@ public class VentanasInterfaz : Billing
                                     {
                                         try
                                         {
-                                            string nomFab = nombresComplementos[h];
+                                            string nombreComplementoActual = nombresComplementos[h];
 
                                             if (contFil == 0)
                                             {
@@ -777,9 +777,9 @@ public class VentanasInterfaz : Billing
 
                                             if (GUILayout.Button(interfazPrinc.texturasComplementos[h], "EstilosIconosTienda"))
                                             {
-                                                objetoVentanaComplementos = nomFab;
+                                                objetoVentanaComplementos = nombreComplementoActual;
                                             }
-                                            GUILayout.Label(nomFab, "CampoComprarObjetoTitulo2");
+                                            GUILayout.Label(nombreComplementoActual, "CampoComprarObjetoTitulo2");
 
                                             GUILayout.EndVertical();
 
@@ -1702,7 +1702,7 @@ public class VentanasInterfaz : Billing
 
     void EquiparObjetoSalon(int nuevoObjeto, string nuevoObjetoNombre)
     {
-        bool compr = true;
+        bool puedeEquipar = true;
         for (int i = 0; i < interfazPrinc.equipadoObjetos[0].Length; i++)
         {
             if (nuevoObjetoNombre.Contains("Ojos") || nuevoObjetoNombre.Contains("Eyes"))
@@ -1760,7 +1760,7 @@ public class VentanasInterfaz : Billing
                             PlayerPrefs.SetInt("EquipadoObjetos" + 0 + "" + nuevoObjeto, 0);
                         }
                     }
-                    compr = false;
+                    puedeEquipar = false;
                 }
             }
             else if (nuevoObjetoNombre.Contains("Cara") || nuevoObjetoNombre.Contains("Face"))
@@ -1794,7 +1794,7 @@ public class VentanasInterfaz : Billing
                             PlayerPrefs.SetInt("EquipadoObjetos" + 0 + "" + nuevoObjeto, 0);
                         }
                     }
-                    compr = false;
+                    puedeEquipar = false;
                 }
             }
             else if (nuevoObjetoNombre.Contains("Alas") || nuevoObjetoNombre.Contains("Wings"))
@@ -1846,7 +1846,7 @@ public class VentanasInterfaz : Billing
                             PlayerPrefs.SetInt("EquipadoObjetos" + 0 + "" + nuevoObjeto, 0);
                         }
                     }
-                    compr = false;
+                    puedeEquipar = false;
                 }
             }
             else if (nuevoObjetoNombre.Contains("Decor"))
@@ -1880,7 +1880,7 @@ public class VentanasInterfaz : Billing
                             PlayerPrefs.SetInt("EquipadoObjetos" + 0 + "" + nuevoObjeto, 0);
                         }
                     }
-                    compr = false;
+                    puedeEquipar = false;
                 }
             }
             else if (nuevoObjetoNombre.Contains("Suelo") || nuevoObjetoNombre.Contains("Base"))
@@ -1903,7 +1903,7 @@ public class VentanasInterfaz : Billing
             }
         }
 
-        if (compr)
+        if (puedeEquipar)
         {
             interfazPrinc.equipadoObjetos[0][nuevoObjeto] = 1;
             PlayerPrefs.SetInt("EquipadoObjetos" + 0 + "" + nuevoObjeto, 1);
@@ -2003,12 +2003,12 @@ public class VentanasInterfaz : Billing
     }
     string reemplazarNombre(string cadena)
     {
-        string snuevo = cadena;
+        string cadenaTemporal = cadena;
         for (int i = 0; i < nombresComplementos.Length; i++)
         {
-            snuevo = snuevo.Replace("(" + nombresComplementos[i] + ")", string.Empty);
+            cadenaTemporal = cadenaTemporal.Replace("(" + nombresComplementos[i] + ")", string.Empty);
         }
-        return snuevo;
+        return cadenaTemporal;
     }
 }
 }
