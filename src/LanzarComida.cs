@@ -19,9 +19,9 @@ public class LanzarComida : MonoBehaviour {
 	// =============== Crear un objeto aleatorio cada "X" tiempo
 		if(tiempoTranscurrido > tiempoFase){
 
-			int val = Random.Range(0,objetosInvocar.Length);
-			GameObject go = Instantiate(objetosInvocar[val],transform.position,transform.rotation)as GameObject;
-			go.name = objetosInvocar[val].name;
+			int indiceObjeto = Random.Range(0,objetosInvocar.Length);
+			GameObject go = Instantiate(objetosInvocar[indiceObjeto],transform.position,transform.rotation)as GameObject;
+			go.name = objetosInvocar[indiceObjeto].name;
 			if(juegoCaidaLibre){
 				go.GetComponent<ObjetoCaer>().juegoCaidaLibre = true;
 			}

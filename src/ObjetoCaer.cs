@@ -21,7 +21,6 @@ public class ObjetoCaer : MonoBehaviour {
 			GetComponent<Rigidbody>().AddForce(new Vector3(0,Random.Range(-3f,-1f),0));
 
 			float posSalida = transformCamara.transform.position.y;
-			float posActual = Mathf.Lerp(posSalida,transform.position.y,Time.deltaTime*10);
 
 			if(transform.position.y < posSalida -10){
 				Destroy(gameObject);
@@ -31,9 +30,6 @@ public class ObjetoCaer : MonoBehaviour {
 			// In free-fall mode the push is upward instead, and the object is removed above y =
 			// 100.
 			GetComponent<Rigidbody>().AddForce(new Vector3(0, Random.Range(1f, 3f), 0));
-
-			float posSalida = transformCamara.transform.position.y;
-			float posActual = Mathf.Lerp(posSalida, transform.position.y, Time.deltaTime * 10);
 
 			if (transform.position.y > 100)
 			{
