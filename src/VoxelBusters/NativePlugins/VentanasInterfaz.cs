@@ -928,7 +928,7 @@ public class VentanasInterfaz : Billing
 
         scrollPosition = GUILayout.BeginScrollView(scrollPosition);
         GUILayout.Label(Traductor.traducir(new string[] { "You do not have enough money, get money:", "No tienes dinero suficiente, consigue dinero: " }), "CamposFormularioPequeno");
-        GUILayout.Label("" + "", "CamposFormularioPequeno");
+        GUILayout.Label("", "CamposFormularioPequeno");
         GUILayout.BeginVertical();
         GUILayout.BeginHorizontal();
         if (GUILayout.Button(texturaDineroOro, "estiloImagenesTiendaResize"))
@@ -980,7 +980,7 @@ public class VentanasInterfaz : Billing
 
         scrollPosition = GUILayout.BeginScrollView(scrollPosition);
         GUILayout.Label(estadoDeLaCompra, "CamposFormulariosFallado");
-        GUILayout.Label("" + "\n", "CamposFormulariosFallado");
+        GUILayout.Label("\n", "CamposFormulariosFallado");
 
         for (int i = 0; i < cantidadesOro.Length; i++)
         {
@@ -1082,7 +1082,7 @@ public class VentanasInterfaz : Billing
 
         scrollPosition = GUILayout.BeginScrollView(scrollPosition);
         GUILayout.Label(estadoDeLaCompra, "CamposFormulariosFallado");
-        GUILayout.Label("" + "\n", "CamposFormulariosFallado");
+        GUILayout.Label("\n", "CamposFormulariosFallado");
         for (int i = 0; i < cantidadesBilletes.Length; i++)
         {
             GUILayout.BeginVertical();
@@ -1309,11 +1309,8 @@ public class VentanasInterfaz : Billing
 
         scrollPosition = GUILayout.BeginScrollView(scrollPosition);
 
-        GUILayout.Label(Traductor.traducir(new string[] { "Your little dragon is" +
-            " dead...\n\nYou did you care enough, and now you'll have to resurrect using the o" +
-            "bject that we offer.\n\nYou will be another way to get your dragon...\n", "Tu Pequeño dragon ha muerto...\n\nNo lo" +
-            " has cuidado lo suficiente, y ahora tendras que resucitarlo utilizando el objeto q" +
-            "ue le ofrecemos.\n\nNo habra otra forma de recuperar tu dragoncito...\n" }), "CamposFormularioPequeno");
+        GUILayout.Label(Traductor.traducir(new string[] { "Your little dragon is dead...\n\nYou did you care enough, and now you'll have to resurrect using the object that we offer.\n\nYou will be another way to get your dragon...\n",
+            "Tu Pequeño dragon ha muerto...\n\nNo lo has cuidado lo suficiente, y ahora tendras que resucitarlo utilizando el objeto que le ofrecemos.\n\nNo habra otra forma de recuperar tu dragoncito...\n" }), "CamposFormularioPequeno");
 
         GUILayout.BeginVertical();
         GUILayout.BeginHorizontal();
@@ -1348,7 +1345,7 @@ public class VentanasInterfaz : Billing
             }
         }
         GUILayout.BeginVertical();
-        GUILayout.Label("" + "  Piedra Revivir", "letrasTienda");
+        GUILayout.Label("  Piedra Revivir", "letrasTienda");
         GUILayout.BeginHorizontal();
         GUILayout.Label("", "textoTiendaOro");
         GUILayout.Label("" + PlayerPrefs.GetInt("vecesMuerto") * 100, "letrasTiendaPeq");
@@ -1572,7 +1569,7 @@ public class VentanasInterfaz : Billing
 
         scrollPosition = GUILayout.BeginScrollView(scrollPosition);
         GUILayout.Label(Traductor.traducir(new string[] { "Buy\nCoins & Bills", "Compra\nMonedas y Billetes" }), "CampoComprarObjetoTitulo");
-        GUILayout.Label("" + "", "CamposFormularioPequeno");
+        GUILayout.Label("", "CamposFormularioPequeno");
         GUILayout.BeginVertical();
         GUILayout.BeginHorizontal();
         if (GUILayout.Button(texturaDineroOro, "estiloImagenesTiendaResize"))
