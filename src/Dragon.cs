@@ -126,10 +126,10 @@ public class Dragon : MonoBehaviour {
 		}
 
 
-		// Stats only override the state when the dragon has hatched, estadoLampara is 0, and no
-		// eating, shower, wake-up or trick animation is running, so those sequences are never cut
-		// short by hunger, tiredness or boredom.
-		if (dragonNacido == 1 && interfazPrinc.estadoLampara==0 && estadoActual!= (int)estado.abriendoBoca && estadoActual!= (int)estado.bocaAbierta && estadoActual!= (int)estado.cerrandoBoca && estadoActual!= (int)estado.masticando && estadoActual!=(int)estado.despertar && estadoActual!=(int)estado.entrandoDucha && estadoActual!=(int)estado.duchandose && estadoActual!=(int)estado.terminarDucha && estadoActual!=(int)estado.enjabonandose && estadoActual!=(int)estado.saltar && estadoActual!=(int)estado.correr && estadoActual!=(int)estado.remolonear && estadoActual!=(int)estado.bailar && estadoActual!=(int)estado.fuego && estadoActual!=(int)estado.vuelo && estadoActual!=(int)estado.danza && estadoActual!=(int)estado.pirueta) {
+		// Stats only override the state when the dragon has hatched, the lamp is in its initial
+		// state, and no eating, shower, wake-up or trick animation is running, so those sequences
+		// are never cut short by hunger, tiredness or boredom.
+		if (dragonNacido == 1 && interfazPrinc.estadoLampara==(int)InterfazPrincipal.estadoNivelLampara.inicial && estadoActual!= (int)estado.abriendoBoca && estadoActual!= (int)estado.bocaAbierta && estadoActual!= (int)estado.cerrandoBoca && estadoActual!= (int)estado.masticando && estadoActual!=(int)estado.despertar && estadoActual!=(int)estado.entrandoDucha && estadoActual!=(int)estado.duchandose && estadoActual!=(int)estado.terminarDucha && estadoActual!=(int)estado.enjabonandose && estadoActual!=(int)estado.saltar && estadoActual!=(int)estado.correr && estadoActual!=(int)estado.remolonear && estadoActual!=(int)estado.bailar && estadoActual!=(int)estado.fuego && estadoActual!=(int)estado.vuelo && estadoActual!=(int)estado.danza && estadoActual!=(int)estado.pirueta) {
 			// Dying needs all three stats below 5 at once; otherwise the lowest-priority check
 			// that matches picks the state, energy first, then hunger, then happiness.
 			if ((energia < 5) && (hambre < 5) && (felicidad < 5)) {

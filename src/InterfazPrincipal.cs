@@ -157,7 +157,7 @@ public class InterfazPrincipal : MonoBehaviour {
 		if (salaActual == 1 || salaActual == 3 || salaActual == 4) {
 			int cantidad = compradosObjetos[salaActual][objetoSeleccionado];
 			if (GUI.Button(new Rect(270, 830, 100, 100), texturasObjetos[salaActual][objetoSeleccionado], estiloEnBlanco)
-			    && cantidad > 0 && estadoLampara == 0 && !usandoObjeto) {
+			    && cantidad > 0 && estadoLampara == (int)estadoNivelLampara.inicial && !usandoObjeto) {
 				compradosObjetos[salaActual][objetoSeleccionado]--;
 				PlayerPrefs.SetInt("CompradosCodigo" + salaActual + "" + objetoSeleccionado, PlayerPrefs.GetInt("CompradosCodigo" + salaActual + "" + objetoSeleccionado) - 1);
 				int aumento = (int)catalogo[salaActual][objetoSeleccionado][7];

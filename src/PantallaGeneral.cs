@@ -50,7 +50,7 @@ public class PantallaGeneral : MonoBehaviour {
 				colorHabilidad.a=1;
 				GUI.color=colorHabilidad;
 				if(GUI.Button(new Rect(rectasHabilidades[numeroHabilidad].x+10,rectasHabilidades[numeroHabilidad].y+3,55,55),
-				              interfazPrinc.texturasObjetos[5][i],estiloEnBlanco) && interfazPrinc.estadoLampara==0){
+				              interfazPrinc.texturasObjetos[5][i],estiloEnBlanco) && interfazPrinc.estadoLampara==(int)InterfazPrincipal.estadoNivelLampara.inicial){
 					// Skills 1 to 4 need 10, 20, 30 and 50 energy and give 15, 25, 35 and 45
 					// happiness. Every skill costs 5 energy and 5 hunger.
 					if(i==1){
@@ -112,7 +112,7 @@ public class PantallaGeneral : MonoBehaviour {
 
 			// Changing rooms is blocked while the lamp is on, while shower water, bubbles or foam
 			// exist, while the dragon lazes or dances, and while any window is open.
-			if(interfazPrinc.estadoLampara==0 && !GameObject.Find("DuchaAgua") && !GameObject.Find("Burbujas") && !GameObject.Find("Espuma")
+			if(interfazPrinc.estadoLampara==(int)InterfazPrincipal.estadoNivelLampara.inicial && !GameObject.Find("DuchaAgua") && !GameObject.Find("Burbujas") && !GameObject.Find("Espuma")
 			   &&  dragon.estadoActual!=(int)Dragon.estado.bailar && dragon.estadoActual!=(int)Dragon.estado.remolonear && ventanasInterfaz.ventanaActual==0){
 				if(GUI.Button(new Rect(170, 140, 110, 100), string.Empty,estiloEnBlanco)){
 					interfazPrinc.salaActual--;
